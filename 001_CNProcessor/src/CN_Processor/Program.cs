@@ -1,0 +1,76 @@
+using Reader_CN_Processor.Models;
+using Reader_CN_Processor.Repositories;
+using System;
+
+namespace CN_Processor {
+    /// <summary>
+    /// Console front end that keeps one loaded file in memory and runs one command per input line.
+    /// </summary>
+    class Program {
+        static void Main(string[] args) {
+            new Program().Run();
+        }
+
+        public void Run() {
+            bool loop = true;
+
+            // Stays null until an "openfile" succeeds; a failed open keeps the previous value.
+            CustomNameFileDTO dto = null;
+
+            while (loop) {
+                Console.WriteLine("Command:");
+                string command = Console.ReadLine();
+
+                // Commands are matched exactly, so case or surrounding spaces give "Unknown
+                // command.".
+                switch (command) {
+                    case "exit":
+                        loop = false;
+                        break;
+                    case "openfile":
+                        Console.WriteLine("File path:");
+                        string file_path = Console.ReadLine();
+                        try {
+                            dto = CustomNameFileRepo.ReadFromCSVFile(file_path);
+                            Console.WriteLine("Done!");
+                        } catch (Exception e) {
+                            Console.WriteLine(e);
+                        }
+                        break;
+                    case "savefile":
+                        Console.WriteLine("File path:");
+                        string target_filepath = Console.ReadLine();
+                        // The path must contain a backslash; without one LastIndexOf returns -1
+                        // and Substring throws outside the try block. Example: "C:\out\a.csv"
+                        // gives directory "C:\out" and name "a.csv".
+                        string directory = target_filepath.Substring(0, target_filepath.LastIndexOf("\\"));
+                        string filename = target_filepath.Substring(target_filepath.LastIndexOf("\\") + 1);
+                        try {
+                            // Any failure here, including a null dto when nothing was opened, is
+                            // swallowed and nothing is printed.
+                            CustomNameFileRepo.SaveToCSV(dto, directory, filename);
+                        } catch {
+                        }
+                        break;
+                    case "print":
+                        PrintDTO(dto);
+                        break;
+                    default:
+                        Console.WriteLine("Unknown command.");
+                        break;
+                }
+            }
+        }
+
+        private void PrintDTO(CustomNameFileDTO dto) {
+            if (dto == null) {
+                return;
+            }
+            foreach (var item in dto.CustomNameRecords) {
+                // Turns the record's "{ a: 1, b: 2 }" text into one "key: value" per line by
+                // splitting on ", ", so a value that itself contains ", " is split too.
+                Console.WriteLine(item.ToString().Replace(", ", Environment.NewLine).Replace("{ ", "").Replace(" }", Environment.NewLine) + Environment.NewLine);
+            }
+        }
+    }
+}

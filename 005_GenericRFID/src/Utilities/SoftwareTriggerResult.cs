@@ -1,0 +1,11 @@
+namespace Generic_RFID.Utilities
+{
+    /// <summary>
+    /// The outcome of a software trigger. TagRead is false when the reader ended the read without a
+    /// tag.
+    /// </summary>
+    public class SoftwareTriggerResult : Interfaces.TagReadEventArgs
+    {
+        public bool TagRead { get; set; }
+    }
+}
