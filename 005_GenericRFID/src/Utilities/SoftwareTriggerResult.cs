@@ -7,5 +7,10 @@ namespace Generic_RFID.Utilities
     public class SoftwareTriggerResult : Interfaces.TagReadEventArgs
     {
         public bool TagRead { get; set; }
+
+        public SoftwareTriggerResult(bool tagRead, Interfaces.TagReadEventArgs e) : base(e?.TagInfo)
+        {
+            TagRead = tagRead;
+        }
     }
 }

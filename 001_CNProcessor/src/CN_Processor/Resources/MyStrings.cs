@@ -1,4 +1,4 @@
-using DorsetFormsLocalization;
+using CysavexFormsLocalization;
 using Generic_RFID.Models;
 using System;
 

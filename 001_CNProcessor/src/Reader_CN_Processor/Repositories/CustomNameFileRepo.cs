@@ -161,9 +161,9 @@ namespace Reader_CN_Processor.Repositories {
                             }
                         }
 
-                        // Lets a file without a name column still map type and code columns by
-                        // position.
-                        if (!foundCustomName) {
+                        // Lets a header line without a name column still map type and code
+                        // columns by position; a headerless file keeps the default order.
+                        if (hasHeaders && !foundCustomName) {
                             headers.Remove("custom name");
                         }
 
