@@ -108,6 +108,7 @@ namespace Generic_RFID.Utilities
                 };
                 port.DataReceived += DataReceived;
                 port.Open();
+                MonoDataReceivedPoller.Start(port, DataReceived);
 
                 // The "V" reply is read first because it decides which model-specific commands can
                 // be used.

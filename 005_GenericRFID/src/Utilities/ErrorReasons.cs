@@ -7,6 +7,8 @@ namespace Generic_RFID.Utilities
     {
         NoOrLowBattery = 0,
         ButtonPressed = 1,
-        ReaderIsNotReady = 2
+        ReaderIsNotReady = 2,
+        BatteryLow = NoOrLowBattery,
+        NotReady = ReaderIsNotReady
     }
 }

@@ -222,6 +222,7 @@ namespace Generic_RFID.Utilities
                 try
                 {
                     m_port.Open();
+                    MonoDataReceivedPoller.Start(m_port, Port_DataReceived);
 
                     // The count is reset and the five-second window started before broadcasting,
                     // so that the window covers the replies.

@@ -1,0 +1,65 @@
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Generic_RFID.Utilities;
+using ReaderStandIn;
+using Xunit;
+
+namespace Suite.Tests.GenericRFID
+{
+    /// <summary>
+    /// RS485Communicator against the translator-line stand-in on a pty (needs the pty shim preloaded).
+    /// </summary>
+    public class RS485CommunicatorTests
+    {
+        [Fact]
+        public void Connect_FindsTheUnits_AndTagsArriveWithTheirUnit_InvalidTypesDropped()
+        {
+            using (var folder = new TempFolder())
+            using (var line = new RS485Communicator())
+            {
+                var standIn = new Rs485Server(3, 7);
+                string link = Path.Combine(folder.Path, "ttyUSB1");
+                standIn.Start(link);
+                var tags = new BlockingCollection<string>();
+                line.TagRead += (id, type, unit) => tags.Add($"{unit} {type:X2} {string.Concat(id.Select(b => b.ToString("X2")))}");
+                try
+                {
+                    line.Connect(link);
+                    Assert.True(SpinWait.SpinUntil(() => !line.IsInitializing, 7000));
+                    Assert.True(line.Working);
+                    Assert.Equal(2, line.NumReadersFound);
+                    Assert.Equal(Rs485Server.Firmware(3), line.FirstFirmwareVersion);
+
+                    standIn.Feed("7 55 0A0B");
+                    standIn.Feed("7 20 0102030405");
+                    Assert.True(tags.TryTake(out string tag, 3000));
+                    Assert.Equal("7 20 0102030405", tag);
+                }
+                finally
+                {
+                    line.Disconnect();
+                    standIn.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void Connect_WithNothingAnswering_EndsNotWorking_AfterTheWindow()
+        {
+            using (var folder = new TempFolder())
+            using (var silent = new Pty(Path.Combine(folder.Path, "ttyUSB1")))
+            using (var line = new RS485Communicator())
+            {
+                line.Connect(silent.LinkPath);
+                Assert.True(line.IsInitializing);
+
+                Assert.True(SpinWait.SpinUntil(() => !line.IsInitializing, 7000));
+                Assert.False(line.Working);
+                Assert.Equal(0, line.NumReadersFound);
+                Assert.False(line.IsConnected);
+            }
+        }
+    }
+}
