@@ -312,14 +312,17 @@ namespace HandheldSettings
    this.btExpBlueClassicMacOtherDevFound2.Name = "btExpBlueClassicMacOtherDevFound2";
    this.toolTip1.SetToolTip(this.btExpBlueClassicMacOtherDevFound2, resources.GetString("btExpBlueClassicMacOtherDevFound2.ToolTip"));
    this.btExpBlueClassicMacOtherDevFound2.UseVisualStyleBackColor = true;
+   this.btExpBlueClassicMacOtherDevFound2.Click += new System.EventHandler(this.btExpBlueClassicMacOtherDevFound2_Click);
    resources.ApplyResources(this.btExpBlueClassicMacOtherDevFound1, "btExpBlueClassicMacOtherDevFound1");
    this.btExpBlueClassicMacOtherDevFound1.Name = "btExpBlueClassicMacOtherDevFound1";
    this.toolTip1.SetToolTip(this.btExpBlueClassicMacOtherDevFound1, resources.GetString("btExpBlueClassicMacOtherDevFound1.ToolTip"));
    this.btExpBlueClassicMacOtherDevFound1.UseVisualStyleBackColor = true;
+   this.btExpBlueClassicMacOtherDevFound1.Click += new System.EventHandler(this.btExpBlueClassicMacOtherDevFound1_Click);
    resources.ApplyResources(this.btExpBlueClassicMacOtherDevSearch, "btExpBlueClassicMacOtherDevSearch");
    this.btExpBlueClassicMacOtherDevSearch.Name = "btExpBlueClassicMacOtherDevSearch";
    this.toolTip1.SetToolTip(this.btExpBlueClassicMacOtherDevSearch, resources.GetString("btExpBlueClassicMacOtherDevSearch.ToolTip"));
    this.btExpBlueClassicMacOtherDevSearch.UseVisualStyleBackColor = true;
+   this.btExpBlueClassicMacOtherDevSearch.Click += new System.EventHandler(this.btExpBlueClassicMacOtherDevSearch_Click);
    resources.ApplyResources(this.lblExpBlueClassicMacOtherDev, "lblExpBlueClassicMacOtherDev");
    this.lblExpBlueClassicMacOtherDev.Name = "lblExpBlueClassicMacOtherDev";
    this.toolTip1.SetToolTip(this.lblExpBlueClassicMacOtherDev, resources.GetString("lblExpBlueClassicMacOtherDev.ToolTip"));
@@ -347,6 +350,7 @@ namespace HandheldSettings
    this.toolTip1.SetToolTip(this.sbExpBlueClassicSecuDiscoveryEnaDis, resources.GetString("sbExpBlueClassicSecuDiscoveryEnaDis.ToolTip"));
    this.sbExpBlueClassicSecuDiscoveryEnaDis.Value = true;
    this.sbExpBlueClassicSecuDiscoveryEnaDis.ValueObject = "Y";
+   this.sbExpBlueClassicSecuDiscoveryEnaDis.ValueChanged += new System.EventHandler(this.sbExpBlueClassicSecuDiscoveryEnaDis_ValueChanged);
    this.lblExpBlueSecuaDiscoveryEnaDis.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
    resources.ApplyResources(this.lblExpBlueSecuaDiscoveryEnaDis, "lblExpBlueSecuaDiscoveryEnaDis");
    this.lblExpBlueSecuaDiscoveryEnaDis.Name = "lblExpBlueSecuaDiscoveryEnaDis";
@@ -363,6 +367,7 @@ namespace HandheldSettings
    this.toolTip1.SetToolTip(this.sbExpBlueClassicSecuAuthEnaDis, resources.GetString("sbExpBlueClassicSecuAuthEnaDis.ToolTip"));
    this.sbExpBlueClassicSecuAuthEnaDis.Value = true;
    this.sbExpBlueClassicSecuAuthEnaDis.ValueObject = "Y";
+   this.sbExpBlueClassicSecuAuthEnaDis.ValueChanged += new System.EventHandler(this.sbExpBlueClassicSecuAuthEnaDis_ValueChanged);
    resources.ApplyResources(this.wizPagExpBlueClassicPin, "wizPagExpBlueClassicPin");
    this.wizPagExpBlueClassicPin.AntiAlias = false;
    this.wizPagExpBlueClassicPin.Controls.Add(this.tbExpBlueClassicPin);
@@ -378,6 +383,7 @@ namespace HandheldSettings
    resources.ApplyResources(this.tbExpBlueClassicPin, "tbExpBlueClassicPin");
    this.tbExpBlueClassicPin.Name = "tbExpBlueClassicPin";
    this.tbExpBlueClassicPin.PreventEnterBeep = true;
+   this.tbExpBlueClassicPin.TextChanged += new System.EventHandler(this.tbExpBlueClassicPin_TextChanged);
    this.toolTip1.SetToolTip(this.tbExpBlueClassicPin, resources.GetString("tbExpBlueClassicPin.ToolTip"));
    this.lblExpBlueClassicPin2.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
    resources.ApplyResources(this.lblExpBlueClassicPin2, "lblExpBlueClassicPin2");
@@ -402,6 +408,7 @@ namespace HandheldSettings
    resources.ApplyResources(this.tbBlueClassic1DeviceNameInput, "tbBlueClassic1DeviceNameInput");
    this.tbBlueClassic1DeviceNameInput.Name = "tbBlueClassic1DeviceNameInput";
    this.tbBlueClassic1DeviceNameInput.PreventEnterBeep = true;
+   this.tbBlueClassic1DeviceNameInput.TextChanged += new System.EventHandler(this.tbBlueClassic1DeviceNameInput_TextChanged);
    this.toolTip1.SetToolTip(this.tbBlueClassic1DeviceNameInput, resources.GetString("tbBlueClassic1DeviceNameInput.ToolTip"));
    this.lblExpBlueClassic1Devicename2.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
    resources.ApplyResources(this.lblExpBlueClassic1Devicename2, "lblExpBlueClassic1Devicename2");

@@ -152,6 +152,15 @@ namespace DevComponents.DotNetBar
     {
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public StringAlignment TextLineAlignment { get; set; }
+
+        /// <summary>
+        /// Horizontal alignment of the text, kept on the label's own alignment.
+        /// </summary>
+        public StringAlignment TextAlignment
+        {
+            get { return TextAlign == ContentAlignment.MiddleCenter ? StringAlignment.Center : TextAlign == ContentAlignment.MiddleRight ? StringAlignment.Far : StringAlignment.Near; }
+            set { TextAlign = value == StringAlignment.Center ? ContentAlignment.MiddleCenter : value == StringAlignment.Far ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft; }
+        }
         public bool WordWrap { get; set; }
         public bool SingleLineColor { get; set; }
         public int PaddingLeft { get; set; }
@@ -194,7 +203,10 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eDotNetBarStyle Style { get; set; }
         public string CheckBoxStyle { get; set; }
-        public bool CheckValue { get { return Checked; } set { Checked = value; } }
+        /// <summary>
+        /// The checked state as a value: "Y" (or true) checked, anything else unchecked.
+        /// </summary>
+        public object CheckValue { get { return Checked ? "Y" : "N"; } set { Checked = Equals(value, "Y") || Equals(value, true); } }
     }
 
     /// <summary>
@@ -242,6 +254,15 @@ namespace DevComponents.DotNetBar.Controls
         {
             get { return Checked; }
             set { Checked = value; }
+        }
+
+        /// <summary>
+        /// The switch's state as a value: "Y" on, anything else off.
+        /// </summary>
+        public object ValueObject
+        {
+            get { return Checked ? "Y" : "N"; }
+            set { Checked = Equals(value, "Y"); }
         }
 
         public string OnText
