@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
@@ -69,6 +70,16 @@ namespace HandheldSettings
             cbSettExpUseIt.Text = textWizard.cbSettExpUseIt;
             lblSettExpInfoExpModule.Text = textWizard.lblSettExpInfoExpModule;
             cbSettExpEasySetup.Text = textWizard.cbSettExpEasySetup;
+
+            // The Enter and Tab buttons send their box's text themselves, "because focus may
+            // never leave the box": a click that took the focus would send the text (on Leave)
+            // before the button adds its key, and the button's own send would find the worker busy.
+            MethodInfo setStyle = typeof(Control).GetMethod("SetStyle", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (Button button in new Button[] { btSettCommUsbPrEnter, btSettCommUsbPrTab, btSettCommUsbSfEnter, btSettCommUsbSfTab,
+                butExpBleHidPrefixEnter, butExpBleHidPrefixTab, butExpBleHidSuffixEnter, butExpBleHidSuffixTab })
+            {
+                setStyle.Invoke(button, new object[] { ControlStyles.Selectable, false });
+            }
         }
 
         private static void SetPageText(WizardPage page, string title, string description)
