@@ -68,9 +68,20 @@ namespace HandheldSettings
             m_checkTimer.Start();
         }
 
+        /// <summary>
+        /// Stops watching for devices; an open port stays open, so commands under way finish.
+        /// </summary>
         public void Stop()
         {
             m_checkTimer.Stop();
+        }
+
+        /// <summary>
+        /// Stops watching and closes the port.
+        /// </summary>
+        public void Close()
+        {
+            Stop();
             ClosePort();
         }
 

@@ -89,14 +89,14 @@ namespace HandheldSettings
         }
 
         /// <summary>
-        /// Stops the workers and the USB monitoring, which closes the handheld's port.
+        /// Stops the workers and the USB monitoring, and closes the handheld's port.
         /// </summary>
         private void frmAsciiBootloader_FormClosing(object sender, FormClosingEventArgs e)
         {
             bgwTestCommuncation.CancelAsync();
             bgwUpdateSetting.CancelAsync();
             bgwTestCommExp.CancelAsync();
-            m_usbCdc.Stop();
+            m_usbCdc.Close();
         }
 
         private void wizBootloader_CancelButtonClick(object sender, CancelEventArgs e)
