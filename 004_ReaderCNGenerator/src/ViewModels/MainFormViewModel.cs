@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using Generic_RFID.Models;
 using Generic_RFID.Interfaces;
 using ApplicationShared.Settings;
-using Generic_RFID.Configuration;
-using ApplicationShared.Localization;
 using ApplicationShared.Models;
 using ApplicationShared.Interfaces;
 using Generic_RFID.Utilities;
@@ -174,7 +172,7 @@ namespace Reader_CN_Generator.ViewModels
                     rfid.Connect(port);
                     if (!rfid.IsConnected)
                     {
-                        OnNotify(ConnectFailed);
+                        OnNotify(ConnectFailed, port, NotificationLevel.Error);
                     }
                     else
                     {
@@ -368,10 +366,10 @@ namespace Reader_CN_Generator.ViewModels
                 case ErrorReasons.ButtonPressed:
                     message = SoftwareTriggerButtonPressed;
                     break;
-                case ErrorReasons.BatteryLow:
+                case ErrorReasons.NoOrLowBattery:
                     message = SoftwareTriggerLowOrNoBattery;
                         break;
-                case ErrorReasons.NotReady:
+                case ErrorReasons.ReaderIsNotReady:
                     message = SoftwareTriggerReaderNotReady;
                     break;
             }

@@ -9,7 +9,6 @@ using DevComponents.DotNetBar;
 using ApplicationShared.Models;
 using ApplicationShared.Controls;
 using ApplicationShared.Utilities;
-using CN_Processor.CustomNameRecords;
 using Reader_CN_Generator.Resources;
 using Reader_CN_Generator.ViewModels;
 using ApplicationShared.Interfaces;
@@ -407,7 +406,7 @@ namespace Reader_CN_Generator.Views
         {
             switch (level)
             {
-                case NotificationLevel.Info:
+                case NotificationLevel.Information:
                     return MessageBox.Show(message, title, buttons, MessageBoxIcon.Information);
                 case NotificationLevel.Warning:
                     return MessageBox.Show(message, title, buttons, MessageBoxIcon.Warning);
@@ -572,7 +571,7 @@ namespace Reader_CN_Generator.Views
             {
                 // A duplicate tag is written to the log and reopens the panel if the user
                 // collapsed it, so each new duplicate is brought into view.
-                case MainFormViewModel.LogMessages.DUPLICATE_TAG:
+                case MainFormViewModel.LogMessages.DuplicateTag:
                     txtLog.AppendText(String.Format(MyStrings.Instance.LogDuplicateTag, e.Data.ToString()));
                     if (!pnlLog.Expanded)
                     {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using ApplicationShared.Views;
 using ApplicationShared.Settings;
-using ApplicationShared.Localization;
 
 namespace Reader_CN_Generator.Views
 {
@@ -132,10 +131,10 @@ namespace Reader_CN_Generator.Views
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 filename = saveFileDialog.FileName;
-                // The path is split at the last backslash: "C:\data\tags.csv" gives location
-                // "C:\data" and filename "tags.csv".
-                location = filename.Substring(0, filename.LastIndexOf('\\'));
-                filename = filename.Substring(filename.LastIndexOf('\\') + 1);
+                // The path is split at the last directory separator: "C:\data\tags.csv" gives
+                // location "C:\data" and filename "tags.csv".
+                location = filename.Substring(0, filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
+                filename = filename.Substring(filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                 SaveNow();
             }
             // This runs even when the picker is cancelled. The form's DialogResult is then not OK,
