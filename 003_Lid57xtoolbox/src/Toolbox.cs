@@ -57,6 +57,9 @@ namespace Lid57x_toolbox
         public Toolbox()
         {
             InitializeComponent();
+
+            // The update server's address may be set in the config file (UpdateURL); the literal above is the default.
+            g_szURL = System.Configuration.ConfigurationManager.AppSettings["UpdateURL"] ?? g_szURL;
         }
 
         private void Toolbox_Load(object sender, EventArgs e)
