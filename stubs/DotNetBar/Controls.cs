@@ -161,10 +161,45 @@ namespace DevComponents.DotNetBar
 namespace DevComponents.DotNetBar.Controls
 {
     /// <summary>
-    /// A group box.
+    /// A group box. As in DotNetBar the title lies outside the area the controls are placed in:
+    /// controls added to it go onto an inner panel below the title.
     /// </summary>
     public class GroupPanel : GroupBox
     {
+        private readonly Panel inner = new Panel { Dock = DockStyle.Fill };
+
+        public GroupPanel()
+        {
+            Controls.Add(inner);
+        }
+
+        protected override ControlCollection CreateControlsInstance()
+        {
+            return new InnerControls(this);
+        }
+
+        private class InnerControls : ControlCollection
+        {
+            private readonly GroupPanel owner;
+
+            public InnerControls(GroupPanel owner) : base(owner)
+            {
+                this.owner = owner;
+            }
+
+            public override void Add(Control value)
+            {
+                if (value == owner.inner)
+                {
+                    base.Add(value);
+                }
+                else
+                {
+                    owner.inner.Controls.Add(value);
+                }
+            }
+        }
+
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
         public Color CanvasColor { get; set; }
         public ElementStyle Style { get; } = new ElementStyle();
