@@ -78,6 +78,7 @@ namespace Suite.Tests.Toolbox
             try
             {
                 key.SetValue("Version", installedVersion);
+                key.Flush(); // on disk, where the toolbox's own opening of the key reads it
                 using (var toolbox = new Lid57x_toolbox.Toolbox())
                 using (var timer = new Timer { Interval = 100 })
                 {
