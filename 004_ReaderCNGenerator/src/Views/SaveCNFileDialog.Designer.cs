@@ -110,7 +110,6 @@ namespace Reader_CN_Generator.Views
             resources.ApplyResources(this.btnOk, "btnOk");
             this.btnOk.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.btnOk.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Image = global::Reader_CN_Generator.Properties.Resources.dialog_ok_apply_2;
             this.btnOk.Name = "btnOk";
             this.btnOk.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
