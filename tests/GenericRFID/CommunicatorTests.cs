@@ -115,9 +115,9 @@ namespace Suite.Tests.GenericRFID
         }
 
         [Theory]
-        [InlineData(ErrorReasons.BatteryLow)]
+        [InlineData(ErrorReasons.NoOrLowBattery)]
         [InlineData(ErrorReasons.ButtonPressed)]
-        [InlineData(ErrorReasons.NotReady)]
+        [InlineData(ErrorReasons.ReaderIsNotReady)]
         public void SoftwareTrigger_Refused_RaisesErrorWithTheReason(ErrorReasons reason)
         {
             using (var line = new ReaderOnPty())

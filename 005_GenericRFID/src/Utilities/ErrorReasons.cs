@@ -7,8 +7,6 @@ namespace Generic_RFID.Utilities
     {
         NoOrLowBattery = 0,
         ButtonPressed = 1,
-        ReaderIsNotReady = 2,
-        BatteryLow = NoOrLowBattery,
-        NotReady = ReaderIsNotReady
+        ReaderIsNotReady = 2
     }
 }
