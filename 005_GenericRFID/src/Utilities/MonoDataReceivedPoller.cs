@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
@@ -43,6 +44,13 @@ namespace Generic_RFID.Utilities
                     {
                         if (port.BytesToRead > 0)
                             handler(port, args);
+                    }
+                    // The device behind the port is gone (the other end of a pty closed, a USB
+                    // device unplugged): no more bytes can come, so polling ends.
+                    catch (IOException)
+                    {
+                        lock (polled) polled.Remove(port);
+                        return;
                     }
                     // Closing the port under a running handler ends it; anything else is the
                     // handler's own fault and is raised as on the port's event thread.
