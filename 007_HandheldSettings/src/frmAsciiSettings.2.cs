@@ -248,6 +248,11 @@ namespace HandheldSettings
                 // run all background tasks here
                 bgwUpdateSettingExp.RunWorkerAsync();
             }
+            else if (bgwUpdateSettingExp.IsBusy != true)
+            {
+                // Nothing changed (the chosen mode clicked again): no update re-enables the wizard.
+                wizSettings57x.Enabled = true;
+            }
         }
 
         /// <summary>

@@ -20,6 +20,9 @@ namespace Suite.Tests.HandheldSettings
             w.Get<RadioButton>("rbSettCommExpKeepConnected").PerformClick();
             w.Settle();
             Assert.Equal(0x03, w.Handheld.Expansion[1]);
+            // The chosen mode clicked again changes nothing and leaves the wizard usable.
+            w.Get<RadioButton>("rbSettCommExpKeepConnected").PerformClick();
+            Assert.True(w.Wizard.Enabled);
             w.Answer = text => text.Contains("Start expansion wizard?") ? DialogResult.Yes : DialogResult.OK;
             return w;
         }
