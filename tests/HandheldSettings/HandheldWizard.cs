@@ -114,9 +114,15 @@ namespace Suite.Tests.HandheldSettings
         public void Dispose()
         {
             disposed = true;
-            if (!Form.IsDisposed)
-                Form.Close();
-            Handheld.Stop();
+            try
+            {
+                if (!Form.IsDisposed)
+                    Form.Close();
+            }
+            finally
+            {
+                Handheld.Stop();
+            }
         }
     }
 }
