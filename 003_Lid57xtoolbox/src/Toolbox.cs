@@ -239,7 +239,8 @@ namespace Lid57x_toolbox
             process.StartInfo.RedirectStandardError = false;
             process.StartInfo.RedirectStandardInput = false;
             process.StartInfo.CreateNoWindow = false;
-            process.StartInfo.FileName = Application.StartupPath + c_szWizSettLocation;
+            // With the platform's separators, so that the started program finds its own folder.
+            process.StartInfo.FileName = (Application.StartupPath + c_szWizSettLocation).Replace('\\', Path.DirectorySeparatorChar);
 
             this.Hide();
             Cursor.Current = Cursors.WaitCursor;
