@@ -72,6 +72,8 @@ namespace Suite.Tests.Toolbox
         /// </summary>
         private static string CheckForUpdates(string installedVersion)
         {
+            // A quit left by an earlier window's Application.Exit would end the message box at once.
+            Application.DoEvents();
             RegistryKey key = Registry.LocalMachine.CreateSubKey(InstallKey);
             object oldVersion = key.GetValue("Version");
             string shown = null;
