@@ -55,7 +55,6 @@ namespace HandheldStandIn
         public string Prefix = "", Suffix = "FF,28";
         public readonly IExpansionModule Module;
 
-        readonly StringBuilder line = new StringBuilder();
         Pty pty;
         string instanceKey;
 
@@ -79,7 +78,11 @@ namespace HandheldStandIn
         public void Start(string linkPath, string vid = "04D8", string pid = "FF97")
         {
             pty = new Pty(linkPath);
-            pty.Received += OnReceived;
+            pty.LineReceived += command =>
+            {
+                if (!Mute)
+                    lock (this) Answer(command);
+            };
             instanceKey = $@"{UsbEnumKey}\VID_{vid}&PID_{pid}\StandIn_{Path.GetFileName(linkPath)}";
             using (RegistryKey parameters = Registry.LocalMachine.CreateSubKey(instanceKey + @"\Device Parameters"))
                 parameters.SetValue("PortName", linkPath);
@@ -100,22 +103,6 @@ namespace HandheldStandIn
                 pty = null;
             }
             unplugged?.Dispose();
-        }
-
-        void OnReceived(byte[] bytes)
-        {
-            foreach (byte b in bytes)
-            {
-                if (b != '\r')
-                {
-                    line.Append((char)b);
-                    continue;
-                }
-                string command = line.ToString();
-                line.Clear();
-                if (command.Length > 0 && !Mute)
-                    lock (this) Answer(command);
-            }
         }
 
         void Answer(string command)

@@ -42,6 +42,12 @@ namespace ReaderStandIn
         public string SlavePath { get; }
         public bool IsAttached { get; private set; }
         public event Action<byte[]> Received;
+        /// <summary>
+        /// Each non-empty line the program sends, without its ending '\r'.
+        /// </summary>
+        public event Action<string> LineReceived;
+
+        readonly System.Text.StringBuilder line = new System.Text.StringBuilder();
 
         public Pty(string linkPath)
         {
@@ -87,6 +93,23 @@ namespace ReaderStandIn
                 var chunk = new byte[count];
                 Array.Copy(buffer, chunk, count);
                 Received?.Invoke(chunk);
+                SplitLines(chunk);
+            }
+        }
+
+        void SplitLines(byte[] chunk)
+        {
+            foreach (byte b in chunk)
+            {
+                if (b != '\r')
+                {
+                    line.Append((char)b);
+                    continue;
+                }
+                string text = line.ToString();
+                line.Clear();
+                if (text.Length > 0)
+                    LineReceived?.Invoke(text);
             }
         }
 

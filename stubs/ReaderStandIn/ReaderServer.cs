@@ -23,7 +23,6 @@ namespace ReaderStandIn
         readonly byte page3;
         /// <summary>Uploaded records as sent after 's': type, name length, ID, name.</summary>
         readonly List<string> names = new List<string>();
-        readonly StringBuilder line = new StringBuilder();
         readonly Timer triggerWindow;
         bool triggerArmed;
         int? refusal;
@@ -50,7 +49,7 @@ namespace ReaderStandIn
         public void Start(string linkPath)
         {
             pty = new Pty(linkPath);
-            pty.Received += OnReceived;
+            pty.LineReceived += command => { lock (this) Send(Answer(command)); };
         }
 
         public void Stop()
@@ -58,22 +57,6 @@ namespace ReaderStandIn
             pty?.Dispose();
             pty = null;
             triggerWindow.Dispose();
-        }
-
-        void OnReceived(byte[] bytes)
-        {
-            foreach (byte b in bytes)
-            {
-                if (b != '\r')
-                {
-                    line.Append((char)b);
-                    continue;
-                }
-                string command = line.ToString();
-                line.Clear();
-                if (command.Length > 0)
-                    lock (this) Send(Answer(command));
-            }
         }
 
         string Answer(string command)
