@@ -34,12 +34,18 @@ namespace Suite.Tests.ReaderCNGenerator
             Assert.Equal(0, finished);
             batch.CheckEndOfBatch();
             Assert.Equal(1, finished);
+
+            // At the edge of the fixed length: the last name, 999, still fits three digits.
+            var edge = new Batch(995, 3, "Cow{0:000}", 2);
+            edge.GetNextName();
+            edge.GetNextName();
+            Assert.Equal("Cow999", edge.GetNextName());
         }
 
         [Theory]
         [InlineData("Cow", 0, 1, 1)]
         [InlineData("{0}{0}", 0, 1, 1)]
-        [InlineData("Cow{0:000}", 995, 3, 2)]
+        [InlineData("Cow{0:000}", 996, 3, 2)]
         [InlineData("Cow{0}", -1, 1, 1)]
         [InlineData("Cow{0}", 0, 0, 1)]
         [InlineData("Cow{0}", 0, 1, 0)]
@@ -77,7 +83,8 @@ namespace Suite.Tests.ReaderCNGenerator
 
                 tool.FixedLength = 2;
                 Assert.Equal(99, tool.StartValueMaximum);
-                Assert.True(tool.StartValue <= 99);
+                Assert.Equal(97, tool.StartValue);
+                Assert.Contains(" 97 ", Field<Control>(tool, "lblStartValueRestricted").Text);
 
                 tool.Prefix = "Cow{";
                 Assert.False(tool.IsValid);

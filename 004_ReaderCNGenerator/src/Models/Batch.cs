@@ -32,9 +32,9 @@ namespace Reader_CN_Generator.Models
             }
 
             int numDigits = placeholders[0].NumDigits;
-            // Example: with four digits, size 10 and step 5 this is 10000 - 50 = 9950. The last
-            // value is then at most 9950 + 45 = 9995, which still fits in four digits.
-            int maxValue = (int)Math.Pow(10, numDigits) - (size * stepSize);
+            // Example: with four digits, size 10 and step 5 this is 9999 - 45 = 9954. The last
+            // value is then at most 9954 + 45 = 9999, which still fits in four digits.
+            int maxValue = (int)Math.Pow(10, numDigits) - 1 - ((size - 1) * stepSize);
 
             // With no fixed width (numDigits 0), only the lower bound is checked.
             if (startValue < 0 || (numDigits > 0 && startValue > maxValue))

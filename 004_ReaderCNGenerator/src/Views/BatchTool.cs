@@ -351,6 +351,7 @@ namespace Reader_CN_Generator.Views
                     // fits. Example: length 3, batch 5, step 2 gives 999 - 8 = 991, so the last
                     // number is 999.
                     this.StartValue = maxValueForFixedLength - ((batchSize - 1) * stepSize);
+                    this.numberStartValue.Value = this.StartValue;
                 }
 
                 this.StartValueMaximum = maxValueForFixedLength;
@@ -488,7 +489,7 @@ namespace Reader_CN_Generator.Views
         /// </summary>
         private void StartValueRestricted()
         {
-            this.lblStartValueRestricted.Text = string.Format(Resources.MyStrings.Instance.WarningFixedLengthChanged, (int)numberStartValue.Value);
+            this.lblStartValueRestricted.Text = string.Format(Resources.MyStrings.Instance.WarningFixedLengthChanged, this.StartValue);
             this.blinkStartValueLabel.StartBlink(3, 500);
         }
 
