@@ -934,7 +934,7 @@ namespace HandheldSettings
    this.wizPagCommunication.BackButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
    this.wizPagCommunication.Controls.Add(this.pictureBox1);
    this.wizPagCommunication.Name = "wizPagCommunication";
-   this.wizPagCommunication.NextButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
+   this.wizPagCommunication.NextButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.False;
    this.wizPagCommunication.PageHeaderImage = ((System.Drawing.Image)(resources.GetObject("wizPagCommunication.PageHeaderImage")));
    this.wizPagCommunication.Style.CornerType = DevComponents.DotNetBar.eCornerType.Square;
    this.wizPagCommunication.StyleMouseDown.CornerType = DevComponents.DotNetBar.eCornerType.Square;

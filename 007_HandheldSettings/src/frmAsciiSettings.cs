@@ -279,8 +279,8 @@ namespace HandheldSettings
         }
         
         /// <summary>
-        /// A new timer is created each time the page is displayed. The previous one was stopped in
-        /// the tick handler once a device was found.
+        /// A new timer is created each time the page is displayed. The previous one was stopped
+        /// when the page was left.
         /// </summary>
         private void wizPagCommunication_AfterPageDisplayed(object sender, WizardPageChangeEventArgs e)
         {
@@ -326,6 +326,10 @@ namespace HandheldSettings
                 {
                     e.NewPage = wizPagTestCommunication;
                 }
+            }
+            else if (e.OldPage == wizPagCommunication)
+            {
+                checkDeviceConnected.Stop();
             }
             else if (e.OldPage == wizPagTestCommunication)
             {

@@ -31,14 +31,24 @@ namespace Suite.Tests.HandheldSettings
         }
 
         [Fact]
-        public void NoHandheld_NextWaitsOnTheConnectionPage_UntilOneIsPluggedIn()
+        public void NoHandheld_NextWaitsOnTheConnectionPage_UntilOneIsPluggedIn_ThenTestsIt()
         {
             using (var w = new HandheldWizard(plugged: false))
             {
                 w.Next("wizPagCommunication");
+                Assert.False(w.WizardButton("Next >").Enabled);
+                w.WizardButton("< Back").PerformClick();
+                w.Next("wizPagCommunication");
                 Assert.False(w.WaitFor(() => !w.Shows("wizPagCommunication"), 1500));
                 w.Plug();
                 Assert.True(w.WaitFor(() => w.Shows("wizPagSelecReadList")));
+                Assert.Equal("Reader version: L575H 3.12", w.Get<Label>("lbReadlistReaderVersion").Text);
+
+                // The settings sent with a new read-list type are the handheld's own.
+                w.Get<CheckBoxX>("cbReadlistAsk64b").Checked = true;
+                w.Settle();
+                Assert.Equal(new byte[] { 0x07, 0x00 }, new[] { w.Handheld.Config[0], w.Handheld.Config[1] });
+                Assert.Equal(50, w.Handheld.Config[8]);
             }
         }
 
