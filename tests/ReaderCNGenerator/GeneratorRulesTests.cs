@@ -84,6 +84,7 @@ namespace Suite.Tests.ReaderCNGenerator
                 tool.FixedLength = 2;
                 Assert.Equal(99, tool.StartValueMaximum);
                 Assert.Equal(97, tool.StartValue);
+                Assert.Equal(97, Field<NumericUpDown>(tool, "numberStartValue").Value);
                 Assert.Contains(" 97 ", Field<Control>(tool, "lblStartValueRestricted").Text);
 
                 tool.Prefix = "Cow{";
