@@ -58,7 +58,8 @@ namespace Suite.Tests.GenericRFID
                 Assert.True(SpinWait.SpinUntil(() => !line.IsInitializing, 7000));
                 Assert.False(line.Working);
                 Assert.Equal(0, line.NumReadersFound);
-                Assert.False(line.IsConnected);
+                // The window clears IsInitializing just before it closes the port.
+                Assert.True(SpinWait.SpinUntil(() => !line.IsConnected, 2000));
             }
         }
     }
