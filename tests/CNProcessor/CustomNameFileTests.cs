@@ -53,11 +53,12 @@ namespace Suite.Tests.CNProcessor
             Assert.Throws<DuplicateTagException>(() => dto.AddRecord("Other", "01020304ab", type));
             Assert.Throws<TagIDFormatException>(() => dto.AddRecord("Short", "0102", type));
             Assert.Throws<DuplicateTagException>(() => dto.AddRecord("Other", "01020304AB", type, new Dictionary<string, string> { { "x", "1" } }));
+            Assert.Throws<TagIDFormatException>(() => new CustomNameRecordDTO("Bad", "XYZXYZXYZ1", type));
             Assert.Single(dto.CustomNameRecords);
         }
 
         [Fact]
-        public void SaveToFile_RefusesAnIncompleteFileUnlessAllowed_AndUsesTheGivenSeparator()
+        public void SaveToFile_RefusesAnIncompleteFileUnlessAllowed_UsesTheGivenSeparator_AndKeepsNamesHoldingIt()
         {
             using (var dir = new TempFolder())
             {
@@ -71,6 +72,10 @@ namespace Suite.Tests.CNProcessor
                 dto.SaveToFile(dir.Path, "x.csv", ';', true);
                 Assert.Equal("Transponder type;Transponder code;Custom name" + Environment.NewLine + "Trovan Unique;0102030405;",
                     File.ReadAllText(Path.Combine(dir.Path, "x.csv")));
+
+                dto.SetCustomName("0102030405", "Smith, \"J\"; Jr");
+                dto.SaveToFile(dir.Path, "x.csv", ',');
+                Assert.Equal("Smith, \"J\"; Jr", CustomNameFileRepo.ReadFromCSVFile(Path.Combine(dir.Path, "x.csv")).CustomNameRecords[0].CustomName);
             }
         }
     }

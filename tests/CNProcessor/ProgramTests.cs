@@ -77,12 +77,25 @@ namespace Suite.Tests.CNProcessor
         }
 
         [Fact]
-        public void UnknownCommand_IsReported_AndExitEndsTheLoop()
+        public void Savefile_ReportsAFailure_AndTakesAPathWithSlashes()
+        {
+            using (var dir = new TempFolder())
+            {
+                string output = Run("openfile", dir.Write("a.csv", HeaderFile), "savefile", dir.Path + "/none/out.csv", "savefile", dir.Path + "/out.csv", "exit");
+
+                Assert.Contains("DirectoryNotFoundException", output);
+                Assert.Equal(3, File.ReadAllLines(Path.Combine(dir.Path, "out.csv")).Length);
+            }
+        }
+
+        [Fact]
+        public void UnknownCommand_IsReported_AndExitOrTheEndOfInputEndsTheLoop()
         {
             string output = Run("Print", "exit", "print");
 
             Assert.Contains("Unknown command.", output);
             Assert.Equal(2, output.Split(new[] { "Command:" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(2, Run("Print").Split(new[] { "Command:" }, StringSplitOptions.None).Length - 1);
         }
     }
 }

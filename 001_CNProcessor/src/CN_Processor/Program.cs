@@ -25,6 +25,7 @@ namespace CN_Processor {
                 // command.".
                 switch (command) {
                     case "exit":
+                    case null: // end of input
                         loop = false;
                         break;
                     case "openfile":
@@ -40,16 +41,17 @@ namespace CN_Processor {
                     case "savefile":
                         Console.WriteLine("File path:");
                         string target_filepath = Console.ReadLine();
-                        // The path must contain a backslash; without one LastIndexOf returns -1
-                        // and Substring throws outside the try block. Example: "C:\out\a.csv"
-                        // gives directory "C:\out" and name "a.csv".
-                        string directory = target_filepath.Substring(0, target_filepath.LastIndexOf("\\"));
-                        string filename = target_filepath.Substring(target_filepath.LastIndexOf("\\") + 1);
+                        // The last backslash or slash splits the path: "C:\out\a.csv" gives
+                        // directory "C:\out" and name "a.csv"; a bare name goes to the current folder.
+                        int split = target_filepath.LastIndexOfAny(new[] { '\\', '/' });
+                        string directory = split < 0 ? "." : target_filepath.Substring(0, split);
+                        string filename = target_filepath.Substring(split + 1);
                         try {
                             // Any failure here, including a null dto when nothing was opened, is
-                            // swallowed and nothing is printed.
+                            // printed as openfile does.
                             CustomNameFileRepo.SaveToCSV(dto, directory, filename);
-                        } catch {
+                        } catch (Exception e) {
+                            Console.WriteLine(e);
                         }
                         break;
                     case "print":

@@ -95,9 +95,8 @@ namespace Reader_CN_Processor.Models {
         public void SetCustomName(String tagId, String customname) {
             CustomNameRecordDTO record = null;
             for (int i = 0; i < CustomNameRecords.Count &&record == null; i++) {
-                // Comparison is case-sensitive, while stored IDs are upper-cased by the record
-                // setter, so a lower-case tagId finds nothing and nothing changes.
-                if (CustomNameRecords[i].TransponderID == tagId) {
+                // Stored IDs are upper-cased by the record setter, so tagId is too.
+                if (CustomNameRecords[i].TransponderID == tagId.ToUpper()) {
                     record = CustomNameRecords[i];
                 }
             }
@@ -194,9 +193,9 @@ namespace Reader_CN_Processor.Models {
                     throw new TagIDFormatException("Transponder ID cannot be NULL. Assign a valid, non-null STRING value instead.");
                 }
 
-                // Unanchored pattern: a value passes if it contains at least one hex digit, so
-                // "XYZ1" is accepted and stored as "XYZ1".
-                Regex regex = new Regex(@"[0-9A-F]");
+                // Every character must be a hex digit of either case, or the space of the country
+                // separator, so "XYZ1" is refused.
+                Regex regex = new Regex(@"^[0-9A-Fa-f ]+$");
                 if (value.Length == 0 || regex.IsMatch(value)) {
                     m_transponderID = value.ToUpper(); // we want to keep the tags in upper case.
                 } else {

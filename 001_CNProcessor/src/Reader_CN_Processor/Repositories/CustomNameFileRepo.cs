@@ -39,7 +39,7 @@ namespace Reader_CN_Processor.Repositories {
             if (data.HasAny && data.CustomNameRecords[0].OtherFields.HasAny) {
                 foreach (var field in data.CustomNameRecords[0].OtherFields.Fields) {
                     sb.Append(data.Separator);
-                    sb.Append(field.Key);
+                    sb.Append(Quote(field.Key, data.Separator));
                 }
             }
 
@@ -51,12 +51,12 @@ namespace Reader_CN_Processor.Repositories {
                 sb.Append(data.Separator);
                 sb.Append(record.TransponderID);
                 sb.Append(data.Separator);
-                sb.Append(record.CustomName);
+                sb.Append(Quote(record.CustomName, data.Separator));
 
                 if (record.OtherFields.HasAny) {
                     foreach (var field in record.OtherFields.Fields) {
                         sb.Append(data.Separator);
-                        sb.Append(field.Value);
+                        sb.Append(Quote(field.Value, data.Separator));
                     }
                 }
 
@@ -98,13 +98,13 @@ namespace Reader_CN_Processor.Repositories {
                 string line = lines[i];
                 line = line.Replace("\r", "");
                 if (line.Length > 0) {
-                    string[] fields = line.Split(';');
+                    string[] fields = Split(line, ';');
                     dto.Separator = ';';
 
                     // A line without any separator fails the whole file, so single-column files
                     // are rejected.
                     if (fields.Length == 1) { // it's not separated by semicolon? Try comma
-                        fields = line.Split(',');
+                        fields = Split(line, ',');
                         dto.Separator = ',';
                         if (fields.Length == 1) {
                             throw new FormatException("The file '" + path + "' does not match the expected file format.");
@@ -250,6 +250,46 @@ namespace Reader_CN_Processor.Repositories {
             return dto;
         }
         
+        /// <summary>
+        /// Puts a field that holds the separator, a ';' (which the reader tries first) or a quote
+        /// between quotes, doubling its quotes, so that Split reads it back whole.
+        /// </summary>
+        private static String Quote(String field, char separator) {
+            if (field != null && field.IndexOfAny(new char[] { separator, ';', '"' }) >= 0) {
+                return "\"" + field.Replace("\"", "\"\"") + "\"";
+            }
+            return field;
+        }
+
+        /// <summary>
+        /// Splits a line at the separator, except inside a field that starts with a quote (after
+        /// either separator); "" in such a field stands for one quote. A quote further on in a
+        /// field is kept as it is.
+        /// </summary>
+        private static String[] Split(String line, char separator) {
+            List<String> fields = new List<String>();
+            StringBuilder field = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; i < line.Length; i++) {
+                char c = line[i];
+                if (quoted && c == '"' && i + 1 < line.Length && line[i + 1] == '"') {
+                    field.Append(c);
+                    i++;
+                } else if (quoted && c == '"') {
+                    quoted = false;
+                } else if (!quoted && c == '"' && (field.Length == 0 || line[i - 1] == ';' || line[i - 1] == ',')) {
+                    quoted = true;
+                } else if (!quoted && c == separator) {
+                    fields.Add(field.ToString());
+                    field.Clear();
+                } else {
+                    field.Append(c);
+                }
+            }
+            fields.Add(field.ToString());
+            return fields.ToArray();
+        }
+
         private static String GetTransponderIDFromString(String id) {
             // The pattern is unanchored, so any single hex digit or space anywhere makes the whole
             // string pass.
