@@ -64,14 +64,16 @@ namespace Suite.Tests.ApplicationShared
         }
 
         [Fact]
-        public void ComportRibbon_ListsThePortsUnderConnect_AndEnablesConnectOrDisconnectFromTheModel()
+        public void ComportRibbon_KeepsTheTabsBarsInOrderRightOfIt_ListsThePortsUnderConnect_AndEnablesConnectOrDisconnectFromTheModel()
         {
             var ribbon = new ComportRibbonControl { ConnectButtonTabIndex = 0 };
             var panel = new RibbonPanel();
-            panel.Controls.Add(new RibbonBar { Left = 10 });
+            var bars = new[] { new RibbonBar { Left = 600 }, new RibbonBar { Left = 300 }, new RibbonBar { Left = 10 } };
+            panel.Controls.AddRange(bars);
             ribbon.Controls.Add(panel);
             ribbon.Items.Add(new RibbonTabItem { Panel = panel, Text = "Actions" });
             ribbon.EndInit();
+            Assert.Equal(new[] { 900, 600, 300 }, bars.Select(b => b.Left));
 
             var bar = panel.Controls.OfType<RibbonBar>().Single(b => b.Name == "ribbonBarConnection");
             var connect = (ButtonItem)bar.Items[0];

@@ -80,16 +80,17 @@ namespace ApplicationShared.Controls
             {
                 controls[i + 1] = tab.Panel.Controls[i];
             }
-            for (int i = 1; i < controls.Length - 1; i++)
+            for (int i = 1; i < controls.Length; i++)
             {
                 Control ctrl1 = controls[i];
-                for (int j = i + 1; j < controls.Length - 1; j++)
+                for (int j = i + 1; j < controls.Length; j++)
                 {
                     Control ctrl2 = controls[j];
                     if (ctrl1 != null && ctrl2 != null && ctrl2.Left < ctrl1.Left)
                     {
                         controls[i] = ctrl2;
                         controls[j] = ctrl1;
+                        ctrl1 = ctrl2;
                     }
                 }
             }
