@@ -415,7 +415,12 @@ namespace Lid57x_toolbox
         {
             pnlDownloadFile.Visible = false;
 
-            if (MessageBox.Show("File download completed.\nDo you like to install the newer version now?", "Download completed", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+            if (e.Error != null)
+            {
+                MessageBox.Show("Unable to download the newer version.", "Error while downloading update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnCheckForUpdates.Enabled = true;
+            }
+            else if (MessageBox.Show("File download completed.\nDo you like to install the newer version now?", "Download completed", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
                 g_fStartUpdate = true;
                 this.Close();

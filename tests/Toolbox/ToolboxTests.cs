@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using Lid57x_toolbox;
@@ -72,6 +73,15 @@ namespace Suite.Tests.Toolbox
         /// </summary>
         private static string CheckForUpdates(string installedVersion)
         {
+            return MessageShown(installedVersion, toolbox => Call(toolbox, "btnCheckForUpdates_Click", null, null));
+        }
+
+        /// <summary>
+        /// Takes the step on a toolbox with the version installed as given, and returns the text of the
+        /// message box it shows (closed at once, as is any other window it opens).
+        /// </summary>
+        private static string MessageShown(string installedVersion, Action<Lid57x_toolbox.Toolbox> step)
+        {
             // A quit left by an earlier window's Application.Exit would end the message box at once.
             Application.DoEvents();
             RegistryKey key = Registry.LocalMachine.CreateSubKey(InstallKey);
@@ -88,15 +98,16 @@ namespace Suite.Tests.Toolbox
                     timer.Tick += (s, e) =>
                     {
                         foreach (Form form in Application.OpenForms)
-                            if (form.GetType().Name == "MessageBoxForm")
+                            if (form != toolbox)
                             {
-                                shown = (string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                                if (form.GetType().Name == "MessageBoxForm")
+                                    shown = (string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                                 form.Close();
                                 break;
                             }
                     };
                     timer.Start();
-                    Call(toolbox, "btnCheckForUpdates_Click", null, null);
+                    step(toolbox);
                 }
             }
             finally
@@ -134,6 +145,27 @@ namespace Suite.Tests.Toolbox
         public void CheckForUpdates_NoServer_SaysUnableToCheck()
         {
             Assert.Equal("Unable to check the online version.", CheckForUpdates("1.0.0.0"));
+        }
+
+        [Fact]
+        public void DownloadUpdate_NoServer_SaysUnableToDownload()
+        {
+            using (var dir = new TempFolder())
+            {
+                // Started as "Check for updates" starts it after the release notes, which no run here shows.
+                string shown = MessageShown("1.0.0.0", toolbox =>
+                {
+                    Field(toolbox, "g_szUrlToReadFileFrom", LocalUrl + "LID57x_toolbox_setup V1.0.0.1.exe");
+                    Field(toolbox, "g_szFilePathToWriteFileTo", dir.Path + "/LID57x_toolbox_setup V1.0.0.1.exe");
+                    var worker = (BackgroundWorker)Field(toolbox, "backgroundWorkerDownloadFile");
+                    bool done = false;
+                    worker.RunWorkerCompleted += (s, e) => done = true;
+                    worker.RunWorkerAsync();
+                    while (!done)
+                        Application.DoEvents();
+                });
+                Assert.Equal("Unable to download the newer version.", shown);
+            }
         }
     }
 }
