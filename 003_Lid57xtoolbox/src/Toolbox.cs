@@ -386,13 +386,13 @@ namespace Lid57x_toolbox
                     using (Stream output = new FileStream(g_szFilePathToWriteFileTo, FileMode.Create, FileAccess.Write, FileShare.None))
                     {
                         int bytesRead = 0;
-                        var buffer = new byte[fileSize];
+                        var buffer = new byte[fileSize > 0 ? fileSize : 65536]; // ContentLength is -1 when the server sends no length
                         while ((bytesRead = input.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             output.Write(buffer, 0, bytesRead);
                             totalDownloadedByte += bytesRead;
                             double fileSize2 = System.Convert.ToDouble(totalDownloadedByte);
-                            double bytesRead2 = System.Convert.ToDouble(buffer.Length);
+                            double bytesRead2 = System.Convert.ToDouble(Math.Max(fileSize, totalDownloadedByte));
                             double percentage = fileSize2 / bytesRead2;
 
                             int percentage2 = (int)(percentage * 100);
@@ -455,6 +455,7 @@ namespace Lid57x_toolbox
 
         private void saveDownloadFileDialog_FileOk(object sender, CancelEventArgs e)
         {
+            File.Delete(saveDownloadFileDialog.InitialDirectory + saveDownloadFileDialog.FileName); // overwrite was confirmed
             File.Move(g_szFilePathToWriteFileTo, saveDownloadFileDialog.InitialDirectory + saveDownloadFileDialog.FileName);
         }
 
@@ -485,10 +486,12 @@ namespace Lid57x_toolbox
 
             try
             {
-                FileStream myFileStream = new FileStream(g_szAppDataPath + g_szFilename, FileMode.Open);
-                XmlReader r = new XmlTextReader(myFileStream);
-                g_cSettings = (AppSettings)ser.Deserialize(r);
-                r.Close();
+                using (FileStream myFileStream = new FileStream(g_szAppDataPath + g_szFilename, FileMode.Open))
+                {
+                    XmlReader r = new XmlTextReader(myFileStream);
+                    g_cSettings = (AppSettings)ser.Deserialize(r);
+                    r.Close();
+                }
             }
             catch { }
         }
