@@ -290,8 +290,9 @@ namespace HandheldSettings
         #region Ascii_Settings_BackgroundWorker    // bgwUpdateSetting
         /// <summary>
         /// Polling state machine that sends the C settings string and waits for the reply. Each
-        /// pass appends m_receivedData to the local buffer, so a reply split over several passes is
-        /// still matched as one string. The loop ends on DONE, ERROR or cancellation.
+        /// pass takes m_receivedData, which gathers everything received since the send, so a reply
+        /// split over several reads is still matched as one string. The loop ends on DONE, ERROR or
+        /// cancellation.
         /// </summary>
         private void bgwUpdateSetting_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -306,7 +307,7 @@ namespace HandheldSettings
                 (state_machine != UPDATE_POCKET_SETTINGS_STATEMACHINE.DONE))
             {
                 // gather new received data
-                szCheckDataReturned = szCheckDataReturned + m_receivedData;
+                szCheckDataReturned = m_receivedData;
 
                 switch (state_machine)
                 {
@@ -360,7 +361,7 @@ namespace HandheldSettings
                         else if (cResult == RESULT.R_NO_FIRST_NONE_OS_VERSION_BOOT) // maybe detect missing 0d0a in reply
                         {
                             // remove none os OS start characters from stream
-                            szCheckDataReturned = szCheckDataReturned.Substring(1);
+                            m_receivedData = m_receivedData.Substring(1);
                         }
                         // Unsupported setting
                         else if (cResult == RESULT.R_CDC_SETT_SUM_NOT_FOUND)
@@ -479,7 +480,7 @@ namespace HandheldSettings
                 (state_machine != TEST_COMM_EXP_BT_STATEMACHINE.DONE))
             {
                 // gather new received data
-                szCheckDataReturned = szCheckDataReturned + m_receivedData;
+                szCheckDataReturned = m_receivedData;
 
                 switch (state_machine)
                 {
@@ -534,7 +535,7 @@ namespace HandheldSettings
                         else if (atResult == RESULT.R_CNT_STRING_RECEIVED)
                         {
                             // remove first character from stream
-                            szCheckDataReturned = szCheckDataReturned.Substring(1);
+                            m_receivedData = m_receivedData.Substring(1);
                         }
                         // timeout
                         else if (CExpRequest.ElapsedMilliseconds >= 2000)

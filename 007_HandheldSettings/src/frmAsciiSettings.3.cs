@@ -27,10 +27,10 @@ namespace HandheldSettings
             // this method. Cancelling this worker alone does not end the loop.
             while (!bgwUpdateSetting.CancellationPending && state != UPDATE_EXP_BLE_STATEMACHINE.ERROR && state != UPDATE_EXP_BLE_STATEMACHINE.DONE)
             {
-                // Appends whatever the receive side has stored since the last pass. The SEND
+                // Takes whatever the receive side has stored since the last send. The SEND
                 // states clear both buffers before sending, so a reply is only matched against
                 // data that arrived after its own command.
-                response += m_receivedData;
+                response = m_receivedData;
                 switch (state)
                 {
                     case UPDATE_EXP_BLE_STATEMACHINE.TEST_AND_OPEN_COMPORT:
@@ -290,7 +290,7 @@ namespace HandheldSettings
             Stopwatch stopwatch = new Stopwatch();
             while (!bgwUpdateSetting.CancellationPending && state != UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.ERROR && state != UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.DONE)
             {
-                response += m_receivedData;
+                response = m_receivedData;
                 switch (state)
                 {
                     case UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.TEST_AND_OPEN_COMPORT:
@@ -415,7 +415,7 @@ namespace HandheldSettings
             Stopwatch stopwatch = new Stopwatch();
             while (!bgwUpdateSetting.CancellationPending && state != UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR && state != UPDATE_POCKET_PRE_SUF_STATEMACHINE.DONE)
             {
-                response += m_receivedData;
+                response = m_receivedData;
                 switch (state)
                 {
                     case UPDATE_POCKET_PRE_SUF_STATEMACHINE.TEST_AND_OPEN_COMPORT:

@@ -29,11 +29,11 @@ namespace HandheldSettings
                 (sbtdStep != SEARCH_BT_DEVICES.ERROR) &&
                 (sbtdStep != SEARCH_BT_DEVICES.DONE)) {
 
-                // continuously append data, for purpose of checking accumulated data
-                strReceivedData += m_receivedData;
+                // take the data accumulated since the last send, for the check below
+                strReceivedData = m_receivedData;
 
-                // Each pass through the loop runs exactly one state, then the buffer is appended
-                // again at the top of the loop.
+                // Each pass through the loop runs exactly one state, then the buffer is read again
+                // at the top of the loop.
                 switch (sbtdStep) {
 
                 case SEARCH_BT_DEVICES.TEST_AND_OPEN_COMPORT:
@@ -361,8 +361,8 @@ namespace HandheldSettings
                 (uebtStep != UPDATE_EXP_BT_SETTINGS.ERROR) &&
                 (uebtStep != UPDATE_EXP_BT_SETTINGS.DONE)) {
 
-                // continuously append data, for purpose of checking accumulated data
-                strReceivedData += m_receivedData;
+                // take the data accumulated since the last send, for the check below
+                strReceivedData = m_receivedData;
 
                 switch (uebtStep) {
 

@@ -54,6 +54,11 @@ namespace HandheldStandIn
         public readonly byte[] Expansion = new byte[2];
         public string Prefix = "", Suffix = "FF,28";
         public readonly IExpansionModule Module;
+        /// <summary>
+        /// Above 0: each answer is written in two parts this many ms apart, as a USB port may
+        /// hand a reply over.
+        /// </summary>
+        public int SplitPause;
 
         Pty pty;
         string instanceKey;
@@ -112,16 +117,27 @@ namespace HandheldStandIn
                 string reply = Module?.Answer(command.Substring(1));
                 if (reply != null)
                 {
-                    pty?.Write(Encoding.ASCII.GetBytes("z" + reply));
+                    Write("z" + reply);
                     if (command.Contains("=") || command.Contains("*t"))
                         StateChanged?.Invoke(State);
                 }
                 return;
             }
             string answer = Reply(command);
-            pty?.Write(Encoding.ASCII.GetBytes(answer + "\r"));
+            Write(answer + "\r");
             if (answer.EndsWith("OK") && char.IsLower(command[0]))
                 StateChanged?.Invoke(State);
+        }
+
+        void Write(string answer)
+        {
+            int half = SplitPause > 0 ? answer.Length / 2 : answer.Length;
+            pty?.Write(Encoding.ASCII.GetBytes(answer.Substring(0, half)));
+            if (half < answer.Length)
+            {
+                System.Threading.Thread.Sleep(SplitPause);
+                pty?.Write(Encoding.ASCII.GetBytes(answer.Substring(half)));
+            }
         }
 
         string Reply(string command)

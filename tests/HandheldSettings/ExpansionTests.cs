@@ -10,9 +10,10 @@ namespace Suite.Tests.HandheldSettings
     /// </summary>
     public class ExpansionTests
     {
-        static HandheldWizard ToModuleTest(ExpansionClass expansion)
+        static HandheldWizard ToModuleTest(ExpansionClass expansion, int splitPause = 0)
         {
             var w = new HandheldWizard(expansion);
+            w.Handheld.SplitPause = splitPause;
             w.Next("wizPagSelecReadList");
             w.Next("wizPagSelectGeneralSettings");
             w.Next("wizPagSelecSave");
@@ -89,6 +90,20 @@ namespace Suite.Tests.HandheldSettings
                 Assert.Equal("Gate-1", module.Name);
                 Assert.Equal("ID<tab><code><enter>", w.Get<Label>("lblExpBleExampleStringShow").Text);
                 w.Next("wizPagFinish");
+            }
+        }
+
+        [Fact]
+        public void RepliesInParts_AreReadOnce_UpToTheDevicesFound()
+        {
+            using (HandheldWizard w = ToModuleTest(ExpansionClass.BluetoothClassic, splitPause: 100))
+            {
+                w.Next("wizPagSelectExpOptions");
+                w.Next("wizPagExpBlueClassicMacOtherDev");
+                w.Get<Button>("btExpBlueClassicMacOtherDevSearch").PerformClick();
+                Assert.True(w.WaitFor(() => w.Get<ProgressBarX>("pbwizPagExpBlueClassicBtSearch").Value == 100));
+                Assert.Equal("\"Office-PC\" 0012F3A1B2C4", w.Get<Button>("btExpBlueClassicMacOtherDevFound1").Text);
+                Assert.Equal("\"Label-Printer\" 001A7DDA7113", w.Get<Button>("btExpBlueClassicMacOtherDevFound2").Text);
             }
         }
 
