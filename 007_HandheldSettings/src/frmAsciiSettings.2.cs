@@ -858,6 +858,10 @@ namespace HandheldSettings
                         break;
                 }
             }
+
+            // Anything but DONE (an error, a timeout or a cancel) is a cancelled run, so the
+            // completed handler keeps the wizard on this page.
+            e.Cancel = (state_machine != TEST_COMM_EXP_BT_STATEMACHINE.DONE);
         }
 
         /// <summary>
@@ -871,11 +875,11 @@ namespace HandheldSettings
 
         /// <summary>
         /// The wizard moves to the next page only if the run was not cancelled. Timeouts, "not
-        /// found" and the ERROR end state all request cancellation first and so stay on this page.
+        /// found" and the ERROR end state all end the run as cancelled and so stay on this page.
         /// </summary>
         private void bgwTestCommExp_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (!bgwTestCommExp.CancellationPending)
+            if (!e.Cancelled)
             {
                 wizPagTestCommExp.NextButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
                 wizSettings57x.NavigateNext();

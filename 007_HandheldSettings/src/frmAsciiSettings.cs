@@ -370,11 +370,16 @@ namespace HandheldSettings
                    updateExpTestConnectionPage();
                }
             }
+            else if (e.OldPage == wizPagTestCommExp && e.NewPage == wizPagSelecCommSett)
+            {
+                // Back goes back; a module test still running stops and starts again with Next.
+                bgwTestCommExp.CancelAsync();
+            }
             else if (e.OldPage == wizPagTestCommExp && m_deviceConnected == true && e.NewPage != wizPagSelectExpOptions && m_CS211.FirmwareVersionKnown && m_CS211.ConfigCknown && m_CS211.FactorySettKnown && m_CS211.ExpansionSettKnown)
             {
-                // This branch covers any target other than the options page. The classic Bluetooth
-                // module takes priority. BLE is offered only if its firmware type is also
-                // supported, and with neither the wizard finishes.
+                // This branch covers any target other than Back and the options page. The
+                // classic Bluetooth module takes priority. BLE is offered only if its firmware
+                // type is also supported, and with neither the wizard finishes.
                 if (m_CmdSumExpBt.AtModeEnabled == true)
                 {
                     e.NewPage = wizPagSelectExpOptions;
@@ -392,14 +397,13 @@ namespace HandheldSettings
             else if (e.OldPage == wizPagTestCommExp && m_deviceConnected == true && e.NewPage == wizPagSelectExpOptions && m_CS211.FirmwareVersionKnown && m_CS211.ConfigCknown && m_CS211.FactorySettKnown && m_CS211.ExpansionSettKnown)
             {
                 // Same priority as the branch above, but here the options page is the intended
-                // target, so it is filled before it is shown. The BLE route in this branch does
-                // not check SupporedFirmwareType.
+                // target, so it is filled before it is shown.
                 if (m_CmdSumExpBt.AtModeEnabled == true)
                 {
                     e.NewPage = wizPagSelectExpOptions;
                     UpdateSelectExpOptions();
                 }
-                else if (m_CsBle.AtModeEnabled == true)
+                else if (m_CsBle.AtModeEnabled == true && m_CsBle.SupporedFirmwareType == true)
                 {
                     updatewizPagExpBlePreSuf();
                     e.NewPage = wizPagExpBlePreSuf;

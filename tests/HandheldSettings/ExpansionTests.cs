@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
+using HandheldSettings;
 using HandheldStandIn;
 using Xunit;
 
@@ -104,6 +105,31 @@ namespace Suite.Tests.HandheldSettings
                 Assert.True(w.WaitFor(() => w.Get<ProgressBarX>("pbwizPagExpBlueClassicBtSearch").Value == 100));
                 Assert.Equal("\"Office-PC\" 0012F3A1B2C4", w.Get<Button>("btExpBlueClassicMacOtherDevFound1").Text);
                 Assert.Equal("\"Label-Printer\" 001A7DDA7113", w.Get<Button>("btExpBlueClassicMacOtherDevFound2").Text);
+            }
+        }
+
+        [Fact]
+        public void BleModuleNewerThanTheWizard_IsReported_AndTheWizardStaysOnTheTestPage()
+        {
+            using (HandheldWizard w = ToModuleTest(ExpansionClass.Ble))
+            {
+                ((BleModule)w.Handheld.Module).Version = "BLE-HID-V999";
+                w.Wizard.NavigateNext();
+                Assert.True(w.WaitFor(() => w.Said("firmware is newer then wizard")));
+                Assert.False(w.WaitFor(() => !w.Shows("wizPagTestCommExp"), 1500));
+            }
+        }
+
+        [Fact]
+        public void BackDuringTheModuleTest_GoesBack_AndStaysThere()
+        {
+            using (HandheldWizard w = ToModuleTest(ExpansionClass.BluetoothClassic))
+            {
+                w.Wizard.NavigateNext();
+                Assert.True(w.WaitFor(() => w.Get<CmdSumExpBT>("m_CmdSumExpBt").AtModeEnabled));
+                w.WizardButton("< Back").PerformClick();
+                Assert.True(w.Shows("wizPagSelecCommSett"));
+                Assert.False(w.WaitFor(() => !w.Shows("wizPagSelecCommSett"), 4000));
             }
         }
 
