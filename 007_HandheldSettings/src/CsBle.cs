@@ -490,11 +490,14 @@ namespace HandheldSettings
             StringBuilder SB_Stat = new StringBuilder();
             SB_Stat.Append(BlePreSuffixSettAsciiToHid(strAsciiIn));
             // Empty input clears the stored prefix. Non-empty input that produced nothing (an
-            // invalid escape) leaves the old prefix in place. The return value is ERR_NONE in
-            // every case.
+            // invalid escape) leaves the old prefix in place and returns ERR_INVALID_ARGS.
             if (strAsciiIn.Length == 0 || (strAsciiIn.Length > 0 && SB_Stat.Length > 0))
             {
                 strBlePrefixSett = SB_Stat.ToString();
+            }
+            else
+            {
+                retVal = Return.RESULT.ERR_INVALID_ARGS;
             }
             return retVal;
         }
@@ -505,10 +508,14 @@ namespace HandheldSettings
             StringBuilder SB_Stat = new StringBuilder();
             SB_Stat.Append(BlePreSuffixSettAsciiToHid(strAsciiIn));
             // Same rule as for the prefix: empty input clears the suffix, and a failed conversion
-            // keeps the previous suffix.
+            // keeps the previous suffix and returns ERR_INVALID_ARGS.
             if (strAsciiIn.Length == 0 || (strAsciiIn.Length > 0 && SB_Stat.Length > 0))
             {
                 strBleSuffixSett = SB_Stat.ToString();
+            }
+            else
+            {
+                retVal = Return.RESULT.ERR_INVALID_ARGS;
             }
             return retVal;
         }
@@ -590,9 +597,9 @@ namespace HandheldSettings
         public Return.RESULT BtNameModuleNewName(string strNewName)
         {
             Return.RESULT RetVal = Return.RESULT.ERR_INVALID_ARGS;
-            // Accepts names of 1 to 14 characters. Anything else leaves the stored name unchanged
+            // Accepts names of 1 to 15 characters. Anything else leaves the stored name unchanged
             // and returns ERR_INVALID_ARGS.
-            if (strNewName.Length > 0 && strNewName.Length < 15)
+            if (strNewName.Length > 0 && strNewName.Length <= 15)
             {
                 strBtNameModule = strNewName;
                 RetVal = Return.RESULT.ERR_NONE;

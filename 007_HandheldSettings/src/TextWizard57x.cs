@@ -175,7 +175,7 @@ namespace HandheldSettings
         /// </summary>
         Dictionary<string, string> dictNL = new Dictionary<string, string>()
         {
-            {"Error", "Fout1"},
+            {"Error", "Fout"},
             {"UsbDriverCheck", "Controleer USB verbinding en driver a.u.b."},
             {"UsbPleaseReconnect", "Verbind de reader en start de wizard opnieuw a.u.b."},
             
@@ -188,7 +188,7 @@ namespace HandheldSettings
             {"TimeoutReceiveCodeSumString",     "Timeout tijdens opvragen codesum versie"},
             {"TimeoutReceiveSerialNumber",      "Timeout tijdens opvragen serienummer"},
             {"TimeoutReceiveConfigString",      "Timeout tijdens opvragen reader config"},
-            {"TimeoutReadlistString",           "Timeout tijdens opvragen reader config"},
+            {"TimeoutReadlistString",           "Timeout tijdens opvragen reader leeslijst"},
             {"TimeoutFactoryString",            "Timeout tijdens opvragen reader fabrieksopties"},
             {"TimeoutExpansionString",          "Timeout tijdens opvragen reader uitbreidingsslotopties"},
             {"TimeoutDateTimeString",           "Timeout tijdens opvragen reader date time"},

@@ -379,6 +379,7 @@ namespace HandheldSettings
                             bgwTestCommuncation.CancelAsync();
                             // close application
                             Application.Exit();
+                            state_machine = UPDATE_POCKET_SETTINGS_STATEMACHINE.ERROR;
                         }
                         // timeout
                         else if (CConfigRequest.ElapsedMilliseconds > 500)
@@ -399,6 +400,7 @@ namespace HandheldSettings
                                     bgwTestCommuncation.CancelAsync();
                                     // close application
                                     Application.Exit();
+                                    state_machine = UPDATE_POCKET_SETTINGS_STATEMACHINE.ERROR;
                                     break;
 
                                 case System.Windows.Forms.DialogResult.Retry:
@@ -974,7 +976,7 @@ namespace HandheldSettings
         private void tbExpBleDevName_Leave(object sender, EventArgs e)
         {
             // check for max 15 characters
-            if ((tbExpBleDevName.Text.Length < 15) && (!bgwUpdateBleExp.IsBusy))
+            if ((tbExpBleDevName.Text.Length <= 15) && (!bgwUpdateBleExp.IsBusy))
             {
                 // ASCII only allowed
                 m_CsBle.BtNameModuleNewName(tbExpBleDevName.Text);

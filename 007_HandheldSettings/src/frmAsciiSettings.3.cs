@@ -23,9 +23,7 @@ namespace HandheldSettings
             UPDATE_EXP_BLE_STATEMACHINE state = UPDATE_EXP_BLE_STATEMACHINE.TEST_AND_OPEN_COMPORT;
             string response = "";
             Stopwatch stopwatch = new Stopwatch();
-            // Each loop pass checks bgwUpdateSetting.CancellationPending, not the worker that runs
-            // this method. Cancelling this worker alone does not end the loop.
-            while (!bgwUpdateSetting.CancellationPending && state != UPDATE_EXP_BLE_STATEMACHINE.ERROR && state != UPDATE_EXP_BLE_STATEMACHINE.DONE)
+            while (!bgwUpdateBleExp.CancellationPending && state != UPDATE_EXP_BLE_STATEMACHINE.ERROR && state != UPDATE_EXP_BLE_STATEMACHINE.DONE)
             {
                 // Takes whatever the receive side has stored since the last send. The SEND
                 // states clear both buffers before sending, so a reply is only matched against
@@ -70,6 +68,7 @@ namespace HandheldSettings
                                                 m_Error = true;
                                                 bgwTestCommuncation.CancelAsync();
                                                 System.Windows.Forms.Application.Exit();
+                                                state = UPDATE_EXP_BLE_STATEMACHINE.ERROR;
                                                 break;
                                             }
                                         case System.Windows.Forms.DialogResult.Retry:
@@ -121,6 +120,7 @@ namespace HandheldSettings
                                                 m_Error = true;
                                                 bgwTestCommuncation.CancelAsync();
                                                 System.Windows.Forms.Application.Exit();
+                                                state = UPDATE_EXP_BLE_STATEMACHINE.ERROR;
                                                 break;
                                             }
                                         case System.Windows.Forms.DialogResult.Retry:
@@ -174,6 +174,7 @@ namespace HandheldSettings
                                                 m_Error = true;
                                                 bgwTestCommuncation.CancelAsync();
                                                 System.Windows.Forms.Application.Exit();
+                                                state = UPDATE_EXP_BLE_STATEMACHINE.ERROR;
                                                 break;
                                             }
                                         case System.Windows.Forms.DialogResult.Retry:
@@ -288,7 +289,7 @@ namespace HandheldSettings
             UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE state = UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.TEST_AND_OPEN_COMPORT;
             string response = "";
             Stopwatch stopwatch = new Stopwatch();
-            while (!bgwUpdateSetting.CancellationPending && state != UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.ERROR && state != UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.DONE)
+            while (!bgwUpdateSettingExp.CancellationPending && state != UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.ERROR && state != UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.DONE)
             {
                 response = m_receivedData;
                 switch (state)
@@ -341,9 +342,9 @@ namespace HandheldSettings
                                         MessageBox.Show("Unsupported setting: " + m_CS211.StrCodeSumVersion, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         m_Error = true;
                                         bgwTestCommuncation.CancelAsync();
-                                        // State is not changed after Exit, so the loop keeps going
-                                        // until the exit or a cancel stops it.
+                                        // The application exits and the ERROR state ends the loop.
                                         System.Windows.Forms.Application.Exit();
+                                        state = UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.ERROR;
                                     }
                                     else
                                     {
@@ -360,6 +361,7 @@ namespace HandheldSettings
                                                         m_Error = true;
                                                         bgwTestCommuncation.CancelAsync();
                                                         System.Windows.Forms.Application.Exit();
+                                                        state = UPDATE_POCKET_SETTINGS_EXP_STATEMACHINE.ERROR;
                                                         break;
                                                     }
                                                 case System.Windows.Forms.DialogResult.Retry:
@@ -413,7 +415,7 @@ namespace HandheldSettings
             UPDATE_POCKET_PRE_SUF_STATEMACHINE state = UPDATE_POCKET_PRE_SUF_STATEMACHINE.TEST_AND_OPEN_COMPORT;
             string response = "";
             Stopwatch stopwatch = new Stopwatch();
-            while (!bgwUpdateSetting.CancellationPending && state != UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR && state != UPDATE_POCKET_PRE_SUF_STATEMACHINE.DONE)
+            while (!bgwUpdatePrefSuffix.CancellationPending && state != UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR && state != UPDATE_POCKET_PRE_SUF_STATEMACHINE.DONE)
             {
                 response = m_receivedData;
                 switch (state)
@@ -469,6 +471,7 @@ namespace HandheldSettings
                                         m_Error = true;
                                         bgwTestCommuncation.CancelAsync();
                                         System.Windows.Forms.Application.Exit();
+                                        state = UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR;
                                     }
                                     else
                                     {
@@ -486,6 +489,7 @@ namespace HandheldSettings
                                                         m_Error = true;
                                                         bgwTestCommuncation.CancelAsync();
                                                         System.Windows.Forms.Application.Exit();
+                                                        state = UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR;
                                                         break;
                                                     }
                                                 case System.Windows.Forms.DialogResult.Retry:
@@ -536,6 +540,7 @@ namespace HandheldSettings
                                         m_Error = true;
                                         bgwTestCommuncation.CancelAsync();
                                         System.Windows.Forms.Application.Exit();
+                                        state = UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR;
                                     }
                                     else
                                     {
@@ -550,6 +555,7 @@ namespace HandheldSettings
                                                         m_Error = true;
                                                         bgwTestCommuncation.CancelAsync();
                                                         System.Windows.Forms.Application.Exit();
+                                                        state = UPDATE_POCKET_PRE_SUF_STATEMACHINE.ERROR;
                                                         break;
                                                     }
                                                 case System.Windows.Forms.DialogResult.Retry:
@@ -589,9 +595,8 @@ namespace HandheldSettings
 
         private void bgwUpdatePrefSuffix_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Checks bgwUpdateSettingExp's cancel flag rather than the worker that just finished,
-            // then refreshes the same page as the expansion update.
-            if (!bgwUpdateSettingExp.CancellationPending)
+            // Refreshes the same page as the expansion update.
+            if (!bgwUpdatePrefSuffix.CancellationPending)
             {
                 updateCommSettingsPage();
             }

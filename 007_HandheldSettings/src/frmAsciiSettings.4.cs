@@ -338,8 +338,8 @@ namespace HandheldSettings
             }
 
 
-            // start worker thread to check connection
-            bgwUpdateBtExp.RunWorkerAsync();
+            // start worker thread to check connection; it gets the name and PIN read here
+            bgwUpdateBtExp.RunWorkerAsync(new string[] { tbBlueClassic1DeviceNameInput.Text, tbExpBlueClassicPin.Text });
         }
 
         /// <summary>
@@ -356,6 +356,7 @@ namespace HandheldSettings
             UPDATE_EXP_BT_SETTINGS uebtStep = UPDATE_EXP_BT_SETTINGS.TEST_AND_OPEN_COMPORT;
             string strReceivedData = "";
             Stopwatch sw = new Stopwatch();
+            string[] strNamePin = (string[])e.Argument;
 
             while ((bgwTestCommExp.CancellationPending == false) &&
                 (uebtStep != UPDATE_EXP_BT_SETTINGS.ERROR) &&
@@ -371,15 +372,14 @@ namespace HandheldSettings
                     uebtStep = UPDATE_EXP_BT_SETTINGS.SEND_DEVICE_NAME;
                     break;
 
-                // The device name is taken from the text box on the worker thread, as it reads at
-                // this moment.
+                // The device name is the text box's text when the update was started.
                 case UPDATE_EXP_BT_SETTINGS.SEND_DEVICE_NAME:
                     // clear data
                     strReceivedData = "";
                     m_receivedData = "";
                     
                     // create command
-                    string strCmd1 = m_CmdSumExpBt.WriteDeviceNameStrFormat(tbBlueClassic1DeviceNameInput.Text);
+                    string strCmd1 = m_CmdSumExpBt.WriteDeviceNameStrFormat(strNamePin[0]);
 
                     // send command
                     m_usbCdc.SendData(strCmd1);
@@ -411,7 +411,7 @@ namespace HandheldSettings
                     m_receivedData = "";
 
                     // create command
-                    string strCmd2 = m_CmdSumExpBt.WritePinStrFormat(tbExpBlueClassicPin.Text);
+                    string strCmd2 = m_CmdSumExpBt.WritePinStrFormat(strNamePin[1]);
 
                     // send command
                     m_usbCdc.SendData(strCmd2);

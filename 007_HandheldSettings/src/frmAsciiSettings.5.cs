@@ -96,6 +96,9 @@ namespace HandheldSettings
             bgwTestCommuncation.CancelAsync();
             bgwUpdateSetting.CancelAsync();
             bgwTestCommExp.CancelAsync();
+            bgwUpdateSettingExp.CancelAsync();
+            bgwUpdatePrefSuffix.CancelAsync();
+            bgwUpdateBleExp.CancelAsync();
             m_usbCdc.Close();
         }
 
