@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using Generic_RFID.Interfaces;
 using Generic_RFID.Models;
@@ -154,6 +155,85 @@ namespace Suite.Tests.GenericRFID
                     Assert.True(done.TryTake(out List<Transponder> names, 3000));
                     Assert.Equal(new[] { "Stable 0A0B0C0D0E 32", "Cow 7 999 000000012345 9" },
                         names.Select(t => $"{t.CustomName} {t.FriendlyString} {(int)t.Type.Type}"));
+                }
+            }
+        }
+
+        [Fact]
+        public void DownloadStartedAgain_GivesEachNameOnce_AndANameWithOKDoesNotEndIt()
+        {
+            using (var line = new ReaderOnPty())
+            using (var download = new CustomNameDownload(line.Rfid))
+            {
+                Commandset reader = line.Commandset;
+                line.Rfid.DoCommand(reader.StartBatch());
+                line.Rfid.DoCommand(reader.UploadCustomName(0x20, "0102030405", "BOOK"));
+                line.Rfid.DoCommand(reader.UploadCustomName(0x20, "0A0B0C0D0E", "Stable"));
+                line.Rfid.DoCommand(reader.StopBatch());
+
+                var done = new BlockingCollection<List<Transponder>>();
+                download.Finished += (s, names) => done.Add(names);
+                for (int i = 0; i < 2; i++)
+                {
+                    download.Start();
+                    Assert.True(done.TryTake(out List<Transponder> names, 3000));
+                    Assert.Equal(new[] { "BOOK", "Stable" }, names.Select(t => t.CustomName));
+                }
+            }
+        }
+
+        [Fact]
+        public void Connect_AfterNoFirmwareReply_OrAnUnsupportedModel_WorksAgainOnTheSameCommunicator()
+        {
+            using (var folder = new TempFolder())
+            {
+                string link = Path.Combine(folder.Path, "ttyUSB0");
+                var rfid = new Communicator();
+                string firmware = null;
+                using (var pty = new Pty(link))
+                {
+                    pty.LineReceived += command => { if (firmware != null) pty.Write(Encoding.ASCII.GetBytes(firmware + "\r")); };
+                    Assert.Null(rfid.Connect(link));
+                    firmware = "VL650665N 1.00OK";
+                    Assert.Throws<NotSupportedException>(() => rfid.Connect(link));
+                    Assert.False(rfid.IsConnecting);
+                }
+                var reader = new ReaderServer();
+                reader.Start(link);
+                try
+                {
+                    Assert.IsType<Commandset57x>(rfid.Connect(link));
+                }
+                finally
+                {
+                    rfid.Disconnect();
+                    reader.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void TagDuringConfig_AndMalformedLines_AreNoTags_AndReadingGoesOn()
+        {
+            using (var folder = new TempFolder())
+            using (var pty = new Pty(Path.Combine(folder.Path, "ttyUSB0")))
+            {
+                // A 57x (type and checksum on) that sends a tag just before its config reply.
+                pty.LineReceived += command => pty.Write(Encoding.ASCII.GetBytes(command == "V"
+                    ? "VL573 1.00OK\r" : "200102030405F\rC40" + new string('0', 26) + "\r"));
+                var rfid = new Communicator();
+                var tags = new BlockingCollection<TagReadEventArgs>();
+                rfid.TagRead += (s, e) => tags.Add(e);
+                try
+                {
+                    Assert.IsType<Commandset57x>(rfid.Connect(pty.LinkPath));
+                    pty.Write(Encoding.ASCII.GetBytes("\r20XYZ\r2\r200A0B0C0D0EC\r"));
+                    Assert.True(tags.TryTake(out TagReadEventArgs tag, 3000), "no tag read");
+                    Assert.Equal(new byte[] { 0x0A, 0x0B, 0x0C, 0x0D, 0x0E }, tag.TagInfo.ID);
+                }
+                finally
+                {
+                    rfid.Disconnect();
                 }
             }
         }

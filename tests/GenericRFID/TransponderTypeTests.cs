@@ -35,6 +35,15 @@ namespace Suite.Tests.GenericRFID
             Assert.Equal(valid, new TransponderType("iso fdx-b animal decimal").IsValidTagId(id));
         }
 
+        [Theory]
+        [InlineData("avid encrypted", "012301230123", true)]
+        [InlineData("avid encrypted", "01230123012X", false)]
+        [InlineData("trovan flex 5 blocks", "AB12CD34EF", true)]
+        public void IsValidTagId_ChecksEveryCharacter_CMatchingAny(string type, string id, bool valid)
+        {
+            Assert.Equal(valid, new TransponderType(type).IsValidTagId(id));
+        }
+
         [Fact]
         public void HexIds_AcceptEitherCase_AndPreprocessInsertsTheCountrySpace()
         {

@@ -375,8 +375,7 @@ namespace Generic_RFID.Models
                 for ( int i = 0; i < format.Length; i++ )
                 {
                     char c = format[i];
-                    // For "Unknown Format" the default branch decides on the first character
-                    // alone.
+                    // For "Unknown Format" only that literal text matches.
                     char t = tagId[i];
 
                     switch ( c )
@@ -408,11 +407,17 @@ namespace Generic_RFID.Models
                             }
                             break;
                         
+                        // C is any character
+                        case 'C':
+                            break;
+
                         // Everything else must just match
                         default:
-                            // This returns at once, so characters after the first literal are
-                            // never checked. "0DDD0DDD0DDD" stops at its leading 0.
-                            return ( t == c );
+                            if ( t != c )
+                            {
+                                return false;
+                            }
+                            break;
                     }
                 }
 

@@ -91,7 +91,8 @@ namespace Generic_RFID.Utilities
         Dictionary<String, char[]> pendingRequests = new Dictionary<String, char[]>();
 
         /// <summary>
-        /// Returns null when a port already exists or no firmware reply arrives.
+        /// Returns null when a port already exists or no firmware reply arrives. Throws, with the
+        /// port closed again, when the firmware has no command set or the config cannot be read.
         /// </summary>
         public Commandset Connect(string portname)
         {
@@ -107,62 +108,80 @@ namespace Generic_RFID.Utilities
                     NewLine = "\r"
                 };
                 port.DataReceived += DataReceived;
-                port.Open();
-                MonoDataReceivedPoller.Start(port, DataReceived);
-
-                // The "V" reply is read first because it decides which model-specific commands can
-                // be used.
-                Write("V");
-                WaitForReplyOrTimeout("V");
-
-                // If nothing arrives within the wait, the slot is still null and this gives an
-                // empty string, which leads to closing the port.
-                string firmware = new string(pendingRequests["V"]);
-
-                if (!string.IsNullOrEmpty(firmware))
+                try
                 {
-                    firmware = firmware.Substring(0, firmware.Length - 2);
+                    port.Open();
+                    MonoDataReceivedPoller.Start(port, DataReceived);
+
+                    // The "V" reply is read first because it decides which model-specific commands
+                    // can be used.
+                    Write("V");
+                    WaitForReplyOrTimeout("V");
+
+                    // If nothing arrives within the wait, the slot is still null and this gives an
+                    // empty string, which leads to closing the port.
+                    string firmware = new string(pendingRequests["V"]);
                     pendingRequests.Remove("V");
 
-                    //57x
-                    if (firmware.Contains("L573") || firmware.Contains("L575") || firmware.Contains("K573") || firmware.Contains("K575"))
-                        commandset = new Commandset57x(firmware);
-
-                    //6xx
-                    if (firmware.Contains("L650665"))
+                    if (!string.IsNullOrEmpty(firmware))
                     {
-                        // Firmware containing "L650665N" gets no command set.
-                        if (firmware.Contains("L650665N"))
+                        firmware = firmware.Substring(0, firmware.Length - 2);
+
+                        //57x
+                        if (firmware.Contains("L573") || firmware.Contains("L575") || firmware.Contains("K573") || firmware.Contains("K575"))
+                            commandset = new Commandset57x(firmware);
+
+                        //6xx
+                        if (firmware.Contains("L650665"))
                         {
-                            //not supported
-                        }
-                        else
-                        {
-                            if (firmware.EndsWith("m"))
-                                commandset = new CommandSet6xx_multi_232(firmware);
+                            // Firmware containing "L650665N" gets no command set.
+                            if (firmware.Contains("L650665N"))
+                            {
+                                //not supported
+                            }
                             else
-                                commandset = new Commandset6xx_232(firmware);
+                            {
+                                if (firmware.EndsWith("m"))
+                                    commandset = new CommandSet6xx_multi_232(firmware);
+                                else
+                                    commandset = new Commandset6xx_232(firmware);
+                            }
+
                         }
 
+                        if (commandset == null)
+                            throw new NotSupportedException("No command set for reader firmware '" + firmware + "'.");
+
+                        // Config must be read before ConnectedReader is set, because IsValidFrame
+                        // relies on HasChecksum and HasTagType.
+                        commandset.DoGetConfig(this);
+
+                        ConnectedReader = commandset;
+
+                        IsConnecting = false;
+                        IsConnected = true;
                     }
+                    else
+                    {
+                        port.Close();
+                        port.Dispose();
+                        port = null;
 
-                    // Config must be read before ConnectedReader is set, because IsValidFrame
-                    // relies on HasChecksum and HasTagType.
-                    commandset.DoGetConfig(this);
-
-                    ConnectedReader = commandset;
-
-                    IsConnecting = false;
-                    IsConnected = true;
+                        IsConnecting = false;
+                        IsConnected = false;
+                    }
                 }
-                else
+                catch
                 {
+                    // Whatever fails once the port exists (opening it, a firmware with no command
+                    // set, a config reply that does not come) releases it again, so that a later
+                    // Connect starts afresh.
                     port.Close();
                     port.Dispose();
                     port = null;
 
                     IsConnecting = false;
-                    IsConnected = false;
+                    throw;
                 }
             }
             return commandset;
@@ -179,6 +198,9 @@ namespace Generic_RFID.Utilities
                 while (port.BytesToRead > 0)
                 {
                     string data = port.ReadLine();
+                    // An empty line carries nothing.
+                    if (data.Length == 0)
+                        continue;
                     var chars = new List<char>();  
 
                     foreach (char ch in data.ToCharArray())
@@ -208,8 +230,19 @@ namespace Generic_RFID.Utilities
                         default:
 
                             byte[] tagID = new byte[0];
-                            byte tagType;
-                            if (IsValidFrame(chars, out tagType, out tagID))
+                            byte tagType = 0;
+                            bool valid = false;
+                            // Frames are parsed only once the config is read (ConnectedReader is
+                            // set). A frame too short for its type and checksum, or with a
+                            // character that is not a hex digit, is no tag.
+                            try
+                            {
+                                valid = ConnectedReader != null && IsValidFrame(chars, out tagType, out tagID);
+                            }
+                            catch (Exception ex) when (ex is FormatException || ex is ArgumentOutOfRangeException)
+                            {
+                            }
+                            if (valid)
                                 TagRead?.Invoke(this, new Interfaces.TagReadEventArgs(tagID, tagType));
                             break;
                     }

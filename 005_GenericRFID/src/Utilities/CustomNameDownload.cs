@@ -10,13 +10,14 @@ namespace Generic_RFID.Utilities
     using ReaderProcess;
 
     /// <summary>
-    /// Collects the names the reader sends after "S", one reply line per name. It finishes when an
-    /// "S" line containing "OK" arrives.
+    /// Collects the names the reader sends after "S", one reply line per name. It finishes when the
+    /// "S" line "SOK" arrives.
     /// </summary>
     public class CustomNameDownload : BaseReaderProcess<object, List<Generic_RFID.Models.Transponder>>
     {
         /// <summary>
-        /// The list is never cleared, so a second Start adds to the same list.
+        /// Each Start begins a new list, so a second Start does not add to the list already handed
+        /// to Finished.
         /// </summary>
         List<Models.Transponder> result = new List<Models.Transponder>();
 
@@ -33,7 +34,8 @@ namespace Generic_RFID.Utilities
                 if (response.StartsWith(rfid.ConnectedReader.DownloadCustomNames))
                 {
                     // S
-                    if (response.Contains(rfid.ConnectedReader.CommandOk))
+                    // A name may itself contain "OK", so only the whole line ends the download.
+                    if (response == rfid.ConnectedReader.DownloadCustomNames + rfid.ConnectedReader.CommandOk)
                     {
                         ProcessFinished(result);
                     }
@@ -85,6 +87,7 @@ namespace Generic_RFID.Utilities
             if (!rfid.ConnectedReader.SupportsCustomNames)
                 throw new InvalidOperationException("Connected reader must support custom names.");
 
+            result = new List<Models.Transponder>();
             // The entries arrive through ResponseReceivedHandler, and the value DoCommand returns
             // is not used.
             rfid.DoCommand(rfid.ConnectedReader.DownloadCustomNames);

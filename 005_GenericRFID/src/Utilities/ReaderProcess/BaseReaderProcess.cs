@@ -23,6 +23,8 @@ namespace Generic_RFID.Utilities.ReaderProcess
 
         public void Dispose()
         {
+            if (rfid == null)
+                return;
             rfid.TagRead -= TagReadHandler;
             rfid.ResponseReceived -= ResponseReceivedHandler;
 
