@@ -68,8 +68,7 @@ namespace Generic_RFID.Utilities
         private System.Timers.Timer m_checkConnectionTimer = new System.Timers.Timer(5000);
 
         /// <summary>
-        /// Counts checks in a row in which the unit count differed and no new units answered. Five
-        /// in a row end the connection.
+        /// Counts checks in a row in which no unit answered. Five in a row end the connection.
         /// </summary>
         int numConsecutiveTotalDisconnects;
         private RfidStates m_currentRfidState = RfidStates.Disconnected;
@@ -150,6 +149,7 @@ namespace Generic_RFID.Utilities
                     {
                         Working = true;
                         IsInitializing = false;
+                        connectTimeout.Stop();
                         //successful connection, start checking for disconnects
                         m_checkConnectionTimer.Start();
                     }
@@ -163,7 +163,7 @@ namespace Generic_RFID.Utilities
                 if(totalDisconnect == false)
                 {
                     m_checkConnectionTimer.Stop();
-                    if (m_port != null && m_port.IsOpen && m_isInitializing)
+                    if (m_port != null && m_port.IsOpen && !m_isInitializing)
                     {
                         CheckIfUnitsHaveChanged();
                         RequestFirmwareVersionFromReaders();
@@ -224,9 +224,11 @@ namespace Generic_RFID.Utilities
                     m_port.Open();
                     MonoDataReceivedPoller.Start(m_port, Port_DataReceived);
 
-                    // The count is reset and the five-second window started before broadcasting,
-                    // so that the window covers the replies.
+                    // The count and the units of an earlier connection are reset and the
+                    // five-second window started before broadcasting, so that the window covers
+                    // the replies.
                     NumReadersFound = 0;
+                    m_connectedUnits.Clear();
                     IsInitializing = true;
                     connectTimeout.Start();
 
@@ -285,7 +287,7 @@ namespace Generic_RFID.Utilities
         {
             // With no known units, the state goes back to Unverified so that the first firmware
             // reply moves it to Connected. Otherwise m_newConnectedUnits is emptied to collect
-            // this round's unknown replies.
+            // the units that answer this round.
             if (m_connectedUnits.Count == 0)
                 {
                     m_currentRfidState = RfidStates.Unverified;
@@ -387,8 +389,8 @@ namespace Generic_RFID.Utilities
         {
             if(totalDisconnect != true)
             {
-                // Only a changed count is looked at. A check in which some units answered resets
-                // the run of failures.
+                // A check in which no unit answered adds to the run of failures; a check in which
+                // any unit answered ends it.
                 if(m_newConnectedUnits.Count != m_connectedUnits.Count)
                 {
                     if(m_newConnectedUnits.Count == 0)
@@ -406,6 +408,10 @@ namespace Generic_RFID.Utilities
                     {
                         numConsecutiveTotalDisconnects = 0;
                     }
+                }
+                else
+                {
+                    numConsecutiveTotalDisconnects = 0;
                 }
             }       
         }
@@ -447,11 +453,12 @@ namespace Generic_RFID.Utilities
                 //we're done looking for open units, now we're checking to make sure the ones we know about are still connected
                 //nothing will change, but if an amp or the translator board goes off, the IDs wont result and this class will know
                 bool found = false;
-                // After initialising, replies from known units change nothing. Unknown IDs go to
-                // m_newConnectedUnits, which CheckIfUnitsHaveChanged compares by count.
-                for (int i = 0; i < m_connectedUnits.Count; i++)
+                // After initialising, each unit that answers this round goes once into
+                // m_newConnectedUnits, which CheckIfUnitsHaveChanged compares by count with the
+                // known units.
+                for (int i = 0; i < m_newConnectedUnits.Count; i++)
                 {
-                    if (m_connectedUnits[i].UnitID == unitNumber)//we've found it, do nothing
+                    if (m_newConnectedUnits[i].UnitID == unitNumber)//we've found it, do nothing
                     {
                         found = true;
                         break;
@@ -459,7 +466,7 @@ namespace Generic_RFID.Utilities
                 }
                 if (!found)
                 {
-                    //this isn't a unit we recognize, its new connected unit and needs to be added to our list. The head will be updated and we'll be given a new total
+                    //this unit has not answered yet this round, add it to this round's list
                     m_newConnectedUnits.Add(new RfidUnit(unitNumber, firmwareVersion));
                 }
             }
