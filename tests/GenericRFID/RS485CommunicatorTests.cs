@@ -74,6 +74,13 @@ namespace Suite.Tests.GenericRFID
                     Assert.True(tags.TryTake(out byte unit, 3000));
                     Assert.Equal(7, unit);
                     Assert.Equal(2, initializingChanges);
+
+                    // Once its units are back, the ended line connects again.
+                    standIns[1] = new Rs485Server(5);
+                    standIns[1].Start(Path.Combine(folder.Path, "ttyUSB2"));
+                    goneOff.Connect(Path.Combine(folder.Path, "ttyUSB2"));
+                    Assert.True(SpinWait.SpinUntil(() => !goneOff.IsInitializing, 7000));
+                    Assert.Equal(1, goneOff.NumReadersFound);
                 }
                 finally
                 {
