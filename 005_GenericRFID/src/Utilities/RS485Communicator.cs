@@ -75,8 +75,8 @@ namespace Generic_RFID.Utilities
         List<byte> m_rfidData = new List<byte>();
         Thread threadBroadcastFirmwareRequest;
         /// <summary>
-        /// Only ever set to true, in CheckIfUnitsHaveChanged. After that, broadcasts and checks
-        /// stop for this instance.
+        /// Set to true in CheckIfUnitsHaveChanged. After that, broadcasts and checks stop until
+        /// the next Connect.
         /// </summary>
         bool totalDisconnect;
 
@@ -224,11 +224,13 @@ namespace Generic_RFID.Utilities
                     m_port.Open();
                     MonoDataReceivedPoller.Start(m_port, Port_DataReceived);
 
-                    // The count and the units of an earlier connection are reset and the
-                    // five-second window started before broadcasting, so that the window covers
-                    // the replies.
+                    // The count, the units and the failures of an earlier connection are reset
+                    // and the five-second window started before broadcasting, so that the window
+                    // covers the replies.
                     NumReadersFound = 0;
                     m_connectedUnits.Clear();
+                    totalDisconnect = false;
+                    numConsecutiveTotalDisconnects = 0;
                     IsInitializing = true;
                     connectTimeout.Start();
 
