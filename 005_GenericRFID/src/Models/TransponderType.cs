@@ -132,8 +132,8 @@ namespace Generic_RFID.Models
         };
 
         /// <summary>
-        /// In these formats D is a decimal digit, H a hex digit and # the country separator at
-        /// index 3. Any other character must match exactly.
+        /// In these formats D is a decimal digit, H a hex digit, C any character and # the country
+        /// separator at index 3. Any other character must match exactly.
         /// </summary>
         private static readonly Dictionary<string, string> typeFormats = new Dictionary<string, string>()
         {
