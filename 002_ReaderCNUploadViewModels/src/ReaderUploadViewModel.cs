@@ -184,7 +184,8 @@ namespace Reader_CN_Upload.ViewModels
 
         public bool Upload(bool erase)
         {
-            bool success = true;
+            // Without a reader nothing is sent, which counts as a failed upload.
+            bool success = rfid != null;
             if (rfid!=null)           
                 try
                 {
@@ -195,8 +196,8 @@ namespace Reader_CN_Upload.ViewModels
                         // The config reply carries its first byte as two hex digits at positions
                         // 1–2. The CN_Erase flag is ORed into that byte, which is then written
                         // back as two uppercase hex digits followed by the next 26 characters,
-                        // giving a 28-character value. A reply shorter than 29 characters throws
-                        // here, and only IOException is caught below.
+                        // giving a 28-character value. An error reply, or one shorter than 29
+                        // characters, throws here and fails the upload below.
                         byte firstbyteValue = byte.Parse(resultstr.Substring(1, 2), System.Globalization.NumberStyles.HexNumber);
 
                         firstbyteValue |= (byte)CustomNamesStatusFlags.CN_Erase;
@@ -228,8 +229,8 @@ namespace Reader_CN_Upload.ViewModels
                             bool success2 = false;
                             // A null reply counts as no answer and is retried, up to 100 times.
                             // The first non-null reply ends the retries. If all 100 attempts
-                            // return null, this record is skipped, the loop moves on and success
-                            // is unchanged.
+                            // return null, the remaining records are stopped as for a refused one
+                            // and Upload returns false.
                             for (int i = 0; i < 100  && !success2; i++)
                             {
                                 char[] result2 = rfid.DoCommand(commandText);
@@ -246,6 +247,11 @@ namespace Reader_CN_Upload.ViewModels
                                     }
                                 }
                             }
+                            if (!success2)
+                            {
+                                continueUploading = false;
+                                success = false;
+                            }
                         }
                         
                         // StopBatch is sent even when a record was rejected, so the batch started
@@ -255,7 +261,12 @@ namespace Reader_CN_Upload.ViewModels
                     }
 
                 }
-                catch (System.IO.IOException){ }
+                // A broken link (Mono reports a reader gone from the port as a write timeout), or
+                // a config reply that cannot be read, fails the upload.
+                catch (System.IO.IOException) { success = false; }
+                catch (TimeoutException) { success = false; }
+                catch (ArgumentOutOfRangeException) { success = false; }
+                catch (FormatException) { success = false; }
             return success;
           }
 

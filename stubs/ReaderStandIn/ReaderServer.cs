@@ -26,6 +26,8 @@ namespace ReaderStandIn
         readonly Timer triggerWindow;
         bool triggerArmed;
         int? refusal;
+        /// <summary>Letters of the commands left unanswered, as a reader that stops answering.</summary>
+        string muted = "";
         Pty pty;
 
         public ReaderServer(ReaderModel model = ReaderModel.L57x, bool tagType = true, bool checksum = true)
@@ -44,12 +46,13 @@ namespace ReaderStandIn
         bool SendsChecksum => Is57x ? (config[5] & 0x04) == 0 : (page3 & 0x40) != 0;
 
         public string Help => "Type a tag as [TT ]ID in hex (TT = type, default 20), e.g. '0102030405' or '09 999 000000012345'; "
-            + "'refuse N' makes the next software trigger answer QNO0N (0 battery, 1 button, 2 not ready).";
+            + "'refuse N' makes the next software trigger answer QNO0N (0 battery, 1 button, 2 not ready); "
+            + "'mute LETTERS' leaves the commands starting with them unanswered ('mute -' answers all again).";
 
         public void Start(string linkPath)
         {
             pty = new Pty(linkPath);
-            pty.LineReceived += command => { lock (this) Send(Answer(command)); };
+            pty.LineReceived += command => { lock (this) if (muted.IndexOf(command[0]) < 0) Send(Answer(command)); };
         }
 
         public void Stop()
@@ -135,6 +138,11 @@ namespace ReaderStandIn
             {
                 lock (this) refusal = code;
                 return "The next software trigger is refused with code " + code + ".";
+            }
+            if (words[0] == "mute" && words.Length == 2)
+            {
+                lock (this) muted = words[1];
+                return "Commands starting with one of '" + words[1] + "' go unanswered.";
             }
 
             byte type = 0x20;

@@ -9,6 +9,7 @@ using DevComponents.DotNetBar;
 using Reader_CN_Generator.ViewModels;
 using Reader_CN_Generator.Views;
 using Reader_CN_Processor.Models;
+using Reader_CN_Upload.ViewModels;
 using Reader_CN_Upload.Views;
 using ReaderStandIn;
 using Xunit;
@@ -95,6 +96,7 @@ namespace Suite.Tests.ReaderCNGenerator
                 g.Model.SetCustomName("0A0B0C0D0E", "Stable");
                 g.Model.SaveFile(g.Folder.Path, "out.csv");
                 Assert.Equal(FileA.Replace("0D0E;", "0D0E;Stable").TrimEnd('\n').Split('\n'), File.ReadAllLines(Path.Combine(g.Folder.Path, "out.csv")));
+
             }
         }
 
@@ -217,6 +219,30 @@ namespace Suite.Tests.ReaderCNGenerator
                 g.Model.DownloadCustomNames();
                 Assert.Equal("DUPLICATE_TAG 1", g.Note());
                 Assert.Equal("0102030405", Assert.Single(logged));
+            }
+        }
+
+        [Fact]
+        public void Upload_Fails_WhenTheReaderLeavesTheConfigOrANameUnanswered_OrIsGone()
+        {
+            using (var g = new Generator())
+            using (var uploader = new ReaderCNUploader())
+            {
+                g.Connect();
+                g.Model.LoadFile(g.Folder.Write("a.csv", FileA.Replace("0D0E;", "0D0E;Stable")));
+                g.Model.Disconnect();
+                var upload = Field<ReaderUploadViewModel>(uploader, "viewmodel");
+                upload.Connect(g.Link);
+                upload.SetFile(g.Model.CustomNameFile);
+
+                g.Reader.Feed("mute C");
+                Assert.False(upload.Upload(true));
+                // Each name is sent 100 times, a second apart, before it counts as unanswered.
+                g.Reader.Feed("mute s");
+                Assert.False(upload.Upload(true));
+                g.Reader.Stop();
+                Assert.False(upload.Upload(true));
+                upload.Disconnect();
             }
         }
 
