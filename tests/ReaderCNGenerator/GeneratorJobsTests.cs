@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ApplicationShared.Controls;
@@ -97,6 +98,13 @@ namespace Suite.Tests.ReaderCNGenerator
                 g.Model.SaveFile(g.Folder.Path, "out.csv");
                 Assert.Equal(FileA.Replace("0D0E;", "0D0E;Stable").TrimEnd('\n').Split('\n'), File.ReadAllLines(Path.Combine(g.Folder.Path, "out.csv")));
 
+                // The save dialog ends with No, not a crash, when the file cannot be written.
+                using (var dialog = new SaveCNFileDialog(g.Model.CustomNameFile, true))
+                {
+                    typeof(SaveCNFileDialog).GetField("location", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, Path.Combine(g.Folder.Path, "none"));
+                    typeof(SaveCNFileDialog).GetMethod("SaveNow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null);
+                    Assert.Equal(DialogResult.No, dialog.DialogResult);
+                }
             }
         }
 
@@ -116,6 +124,10 @@ namespace Suite.Tests.ReaderCNGenerator
                     Field<MainFormViewModel>(window, "viewmodel").OnLogMessage(MainFormViewModel.LogMessages.DuplicateTag, "0102030405");
                     Assert.Contains("Duplicate tag on the reader: 0102030405", Field<TextBox>(window, "txtLog").Text);
                     Assert.True(log.Expanded);
+
+                    // A double-click on a column header's content (row -1) opens no record.
+                    window.GetType().GetMethod("DataGridView_CellContentDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(window, new object[] { Field<DataGridView>(window, "dataGridView"), new DataGridViewCellEventArgs(1, -1) });
 
                     Field<ComportRibbonControl>(window, "ribbonControl").SetLanguage(new CultureInfo("nl"));
                     Assert.Equal("Niet verbonden", status.Text);

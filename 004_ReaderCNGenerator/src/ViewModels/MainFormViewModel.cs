@@ -405,6 +405,7 @@ namespace Reader_CN_Generator.ViewModels
             {
                 currentSoftwareTrigger.Finished -= SoftwareTrigger_Finished;
                 currentSoftwareTrigger.Error -= SoftwareTrigger_Error;
+                currentSoftwareTrigger.Dispose();
                 currentSoftwareTrigger = null;
             }
             // Requires a connected reader. TagRead is only re-added for readers whose handler

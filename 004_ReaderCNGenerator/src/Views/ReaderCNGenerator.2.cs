@@ -158,6 +158,11 @@ namespace Reader_CN_Generator.Views
             object sender, DataGridViewCellEventArgs e
         )
         {
+            // A double-click on a column header's content comes with row index -1: no record.
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
             CustomNameRecordDTO selectedRecord
                 = dataGridView.Rows[e.RowIndex].DataBoundItem as CustomNameRecordDTO;
             string transponderId = selectedRecord.TransponderID;
@@ -296,8 +301,8 @@ namespace Reader_CN_Generator.Views
             tmrAutoScanBlink.Start();
             pbxAutoScanOnline.BackgroundImage =
                 (led_on) ?
-                        global::Reader_CN_Generator.Properties.Resources.led_green_off
-                        : global::Reader_CN_Generator.Properties.Resources.led_green_on;
+                        global::Reader_CN_Generator.Properties.Resources.led_green_on
+                        : global::Reader_CN_Generator.Properties.Resources.led_green_off;
         }
 
         private void btnDownloadFromReader_Click(object sender, EventArgs e)
@@ -342,8 +347,18 @@ namespace Reader_CN_Generator.Views
                     MyStrings.Instance.LogSavedTo,
                     saveFileDialog.FileName
                 ));
-                viewmodel.SaveLogFile(saveFileDialog.FileName, txtLog.Text);
+                try
+                {
+                    viewmodel.SaveLogFile(saveFileDialog.FileName, txtLog.Text);
+                }
+                catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
+                {
+                    // The chosen place cannot be written (no such folder, no access).
+                    MessageBox.Show(ex.Message, ApplicationShared.Resources.MyStrings.Instance.GenericErrorTitle,
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
+            saveFileDialog.Dispose();
         }
 
         /// <summary>
@@ -368,8 +383,9 @@ namespace Reader_CN_Generator.Views
             };
 
             tmr1.Tick += delegate {
-                // Stopping first makes each timer fire only once.
+                // Stopping first makes each timer fire only once; it is then disposed.
                 tmr1.Stop();
+                tmr1.Dispose();
                 CustomNameFileDTO cnFile = viewmodel.CustomNameFile;
                 ReaderCNUploader.UploadSilent(port, cnFile);
                 // The reconnect is scheduled only after UploadSilent returns.
@@ -377,6 +393,7 @@ namespace Reader_CN_Generator.Views
             };
             tmr2.Tick += delegate {
                 tmr2.Stop();
+                tmr2.Dispose();
                 viewmodel.Connect(port);
             };
 

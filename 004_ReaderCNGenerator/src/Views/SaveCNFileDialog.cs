@@ -166,10 +166,16 @@ namespace Reader_CN_Generator.Views
                     MessageBoxIcon.Warning);
                 if (value == DialogResult.Yes)
                 {
-                    file.SaveToFile(location, filename, separatorToUse, true);
-                    savingSucccess = true;
+                    try
+                    {
+                        file.SaveToFile(location, filename, separatorToUse, true);
+                        savingSucccess = true;
+                    }
+                    catch (Exception e) when (e is System.IO.IOException || e is UnauthorizedAccessException) { }
                 }
             }
+            // A file that cannot be written (no such folder, no access) ends in No as well.
+            catch (Exception e) when (e is System.IO.IOException || e is UnauthorizedAccessException) { }
             finally
             {
                 // This runs even if SaveToFile throws, so any failure or refusal ends in No and
