@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ApplicationShared.Controls;
@@ -9,6 +10,7 @@ using DevComponents.DotNetBar;
 using Reader_CN_Generator.ViewModels;
 using Reader_CN_Generator.Views;
 using Reader_CN_Processor.Models;
+using Reader_CN_Upload.ViewModels;
 using Reader_CN_Upload.Views;
 using ReaderStandIn;
 using Xunit;
@@ -95,6 +97,14 @@ namespace Suite.Tests.ReaderCNGenerator
                 g.Model.SetCustomName("0A0B0C0D0E", "Stable");
                 g.Model.SaveFile(g.Folder.Path, "out.csv");
                 Assert.Equal(FileA.Replace("0D0E;", "0D0E;Stable").TrimEnd('\n').Split('\n'), File.ReadAllLines(Path.Combine(g.Folder.Path, "out.csv")));
+
+                // The save dialog ends with No, not a crash, when the file cannot be written.
+                using (var dialog = new SaveCNFileDialog(g.Model.CustomNameFile, true))
+                {
+                    typeof(SaveCNFileDialog).GetField("location", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, Path.Combine(g.Folder.Path, "none"));
+                    typeof(SaveCNFileDialog).GetMethod("SaveNow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null);
+                    Assert.Equal(DialogResult.No, dialog.DialogResult);
+                }
             }
         }
 
@@ -114,6 +124,10 @@ namespace Suite.Tests.ReaderCNGenerator
                     Field<MainFormViewModel>(window, "viewmodel").OnLogMessage(MainFormViewModel.LogMessages.DuplicateTag, "0102030405");
                     Assert.Contains("Duplicate tag on the reader: 0102030405", Field<TextBox>(window, "txtLog").Text);
                     Assert.True(log.Expanded);
+
+                    // A double-click on a column header's content (row -1) opens no record.
+                    window.GetType().GetMethod("DataGridView_CellContentDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(window, new object[] { Field<DataGridView>(window, "dataGridView"), new DataGridViewCellEventArgs(1, -1) });
 
                     Field<ComportRibbonControl>(window, "ribbonControl").SetLanguage(new CultureInfo("nl"));
                     Assert.Equal("Niet verbonden", status.Text);
@@ -217,6 +231,30 @@ namespace Suite.Tests.ReaderCNGenerator
                 g.Model.DownloadCustomNames();
                 Assert.Equal("DUPLICATE_TAG 1", g.Note());
                 Assert.Equal("0102030405", Assert.Single(logged));
+            }
+        }
+
+        [Fact]
+        public void Upload_Fails_WhenTheReaderLeavesTheConfigOrANameUnanswered_OrIsGone()
+        {
+            using (var g = new Generator())
+            using (var uploader = new ReaderCNUploader())
+            {
+                g.Connect();
+                g.Model.LoadFile(g.Folder.Write("a.csv", FileA.Replace("0D0E;", "0D0E;Stable")));
+                g.Model.Disconnect();
+                var upload = Field<ReaderUploadViewModel>(uploader, "viewmodel");
+                upload.Connect(g.Link);
+                upload.SetFile(g.Model.CustomNameFile);
+
+                g.Reader.Feed("mute C");
+                Assert.False(upload.Upload(true));
+                // Each name is sent 100 times, a second apart, before it counts as unanswered.
+                g.Reader.Feed("mute s");
+                Assert.False(upload.Upload(true));
+                g.Reader.Stop();
+                Assert.False(upload.Upload(true));
+                upload.Disconnect();
             }
         }
 
