@@ -263,10 +263,11 @@ namespace Reader_CN_Upload.ViewModels
                 }
                 // A broken link (Mono reports a reader gone from the port as a write timeout), or
                 // a config reply that cannot be read, fails the upload.
-                catch (System.IO.IOException) { success = false; }
-                catch (TimeoutException) { success = false; }
-                catch (ArgumentOutOfRangeException) { success = false; }
-                catch (FormatException) { success = false; }
+                catch (Exception e) when (e is System.IO.IOException || e is TimeoutException
+                    || e is ArgumentOutOfRangeException || e is FormatException)
+                {
+                    success = false;
+                }
             return success;
           }
 
